@@ -158,7 +158,7 @@ public class ComputerPlayerAfterStickThrowState : ComputerPlayerAbstractThrowSta
             if (((Kubb) targetObject).getState() == Kubb.KubbState.FieldUpright) {
                 shotSuccessRatio = getPlayer().GetComponent<ComputerPlayerSkillController>().
                     calculateFieldKubbHitRatio();
-            } else if (((Kubb) targetObject).getState() == Kubb.KubbState.BasefieldUpright) {
+            } else if (((Kubb) targetObject).getState() == Kubb.KubbState.BaseUpright) {
                 shotSuccessRatio = getPlayer().GetComponent<ComputerPlayerSkillController>().
                     calculateBaseKubbHitRatio();
             } else {

@@ -57,11 +57,11 @@ public class GameStatePlaceFieldKubbFirstTry : GameAbstractStatePlaceFieldKubb {
     }
 
     /// <summary>
-    /// An invalid kubb or a standing field kubb that falls during placement is put back where it
-    /// was, so it isn't counted as thrown.
+    /// A kubb not yet placed or a standing field kubb that falls during placement is put back where
+    /// it was, so it isn't counted as thrown.
     /// </summary>
     public override void kubbHasFallen(Kubb kubb) {
-        if (kubb.getState() == Kubb.KubbState.Invalid || kubb.getState() == Kubb.KubbState.FieldUpright) {
+        if (kubb.getState() == Kubb.KubbState.FieldNotPlaced || kubb.getState() == Kubb.KubbState.FieldUpright) {
             kubb.resetToLastStatePositionAndRotation();
         }
     }

@@ -34,9 +34,9 @@ public class GameThrowSticksState : GameAbstractKingCheckState
 
 	public override void kubbHasFallen(Kubb kubb)
 	{
-        // A fallen kubb that was never placed on the field counts as a fallen base kubb. A fallen
+        // A fallen upright base kubb counts as a fallen base kubb. A fallen
         // upright field kubb counts as a fallen field kubb.
-        if (kubb.getState() == Kubb.KubbState.FieldNotPlaced) //not placed on the field yet
+        if (kubb.getState() == Kubb.KubbState.BaseUpright)
         {
             kubb.setState(Kubb.KubbState.BaseFallen);
         }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.XR;
 
 /// <summary>
 /// Base for VR throw states. It tracks grip and trigger across frames so that a release can be
@@ -29,13 +30,21 @@ public abstract class HumanVrPlayerAbstractThrowState : HumanVrPlayerAbstractSta
         wasGripButtonPressed = isGripButtonPressed;
         wasTriggerButtonPressed = isTriggerButtonPressed;
 
-        // Both getters always return false, so no release is ever detected.
+        // Both getters read the right controller, so a release shows up on the first frame after
+        // the button is let go.
         isGripButtonPressed = getGripButtonPressed();
         isTriggerButtonPressed = getTriggerButtonPressed();
     }
 
+    /// <summary>
+    /// Holds the object at the hand, kinematic, with the offset turned by the hand rotation.
+    /// </summary>
     protected void moveObjectByTouch(GameObject gameObject, Vector3 offsetPosition, Quaternion offsetRotation)
     {
+        Transform handTransform = playerStateMachine.getPlayer().getHandTransform();
+        gameObject.GetComponent<Rigidbody>().isKinematic = true;
+        gameObject.transform.position = handTransform.position + handTransform.rotation * offsetPosition;
+        gameObject.transform.rotation = handTransform.rotation * offsetRotation;
     }
 
     protected void addHingeJoint(GameObject source, GameObject target, float targetAngle, Vector3 targetOffset, Vector3 anchorOffset, float sprintStrength)
@@ -64,8 +73,31 @@ public abstract class HumanVrPlayerAbstractThrowState : HumanVrPlayerAbstractSta
         GameObject.Destroy(playerStateMachine.getPlayer().getHandTransform().gameObject.GetComponent<HingeJoint>());
     }
 
+    /// <summary>
+    /// Lets go with the right controller's velocity and spin, turned from the tracking space into
+    /// the world when there is one.
+    /// </summary>
     protected void throwObjectByTouch(GameObject gameObject)
     {
+        removeHingeJoint(gameObject);
+        InputDevice rightController = InputDevices.GetDeviceAtXRNode(XRNode.RightHand);
+        Vector3 velocity;
+        Vector3 angularVelocity;
+        rightController.TryGetFeatureValue(CommonUsages.deviceVelocity, out velocity);
+        rightController.TryGetFeatureValue(CommonUsages.deviceAngularVelocity, out angularVelocity);
+        Transform trackingSpaceTransform = playerStateMachine.getPlayer().getTrackingSpaceTransform();
+        if (trackingSpaceTransform != null)
+        {
+            velocity = trackingSpaceTransform.rotation * velocity;
+            angularVelocity = trackingSpaceTransform.rotation * angularVelocity;
+        }
+
+        Rigidbody rigidbody = gameObject.GetComponent<Rigidbody>();
+        rigidbody.isKinematic = false;
+        rigidbody.velocity = velocity;
+        // The cap is raised to the spin, otherwise the Rigidbody would clamp it.
+        rigidbody.maxAngularVelocity = Mathf.Max(rigidbody.maxAngularVelocity, angularVelocity.magnitude);
+        rigidbody.angularVelocity = angularVelocity;
     }
 
     protected bool wasTriggerOrGripButtonReleased()
@@ -75,12 +107,16 @@ public abstract class HumanVrPlayerAbstractThrowState : HumanVrPlayerAbstractSta
 
     protected bool getGripButtonPressed()
     {
-        return false;
+        bool isPressed;
+        InputDevices.GetDeviceAtXRNode(XRNode.RightHand).TryGetFeatureValue(CommonUsages.gripButton, out isPressed);
+        return isPressed;
     }
 
     protected bool getTriggerButtonPressed()
     {
-        return false;
+        bool isPressed;
+        InputDevices.GetDeviceAtXRNode(XRNode.RightHand).TryGetFeatureValue(CommonUsages.triggerButton, out isPressed);
+        return isPressed;
     }
 
     protected bool isGripButtonReleased()

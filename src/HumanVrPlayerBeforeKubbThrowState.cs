@@ -35,6 +35,7 @@ public class HumanVrPlayerBeforeKubbThrowState : HumanVrPlayerAbstractThrowState
     public override void update()
     {
         base.update();
+        if (currentKubb != null) moveKubbByTouch();
 
         // A release and leaving the area can both switch state in the same frame; the area check
         // runs second.
