@@ -95,6 +95,10 @@ public static class SceneBuilders
         GameObject lines = child("FieldLines", fieldTransform, Vector3.zero);
         lines.tag = Tags.FieldLines;
         visual(lines, Color.white);
+        // In AR the scene's floor is hidden: the field carries its own floor, moved with it.
+        GameObject fieldFloor = child("FieldFloor", fieldTransform, Vector3.zero);
+        fieldFloor.layer = LayerMask.NameToLayer("Floor");
+        box(fieldFloor, new Vector3(60, 0.2f, 60), new Vector3(0, -0.1f, 0), false);
 
         for (int i = 1; i <= 10; i++)
         {

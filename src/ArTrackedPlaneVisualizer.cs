@@ -17,7 +17,8 @@ public class ArTrackedPlaneVisualizer : MonoBehaviour {
 			return;
 		}
 		GetComponent<Renderer>().enabled = plane.TrackingState == TrackingState.Tracking;
-		transform.position = plane.CenterPose.position;
-		transform.rotation = plane.CenterPose.rotation;
+		// The pose is in the AR session's space: local to the AR root, which may be scaled.
+		transform.localPosition = plane.CenterPose.position;
+		transform.localRotation = plane.CenterPose.rotation;
 	}
 }

@@ -39,7 +39,7 @@ public class HumanVrPlayerBeforeKubbThrowState : HumanVrPlayerAbstractThrowState
 
         // A release and leaving the area can both switch state in the same frame; the area check
         // runs second.
-        if (wasTriggerOrGripButtonReleased())
+        if (currentKubb != null && wasTriggerOrGripButtonReleased())
         {
             playerStateMachine.changeState(new HumanVrPlayerAfterKubbThrowState(playerStateMachine, currentKubb));
         }
@@ -54,8 +54,7 @@ public class HumanVrPlayerBeforeKubbThrowState : HumanVrPlayerAbstractThrowState
     {
         List<Kubb> kubbsToThrow = playerStateMachine.getGameStateMachine().getPlayingField().getKubbsWithState(Kubb.KubbState.FieldNotPlaced);
 
-        // When no kubb is left, currentKubb stays null and OnFirstFixedUpdate would dereference
-        // it.
+        // When no kubb is left, currentKubb stays null and nothing is held.
         if (kubbsToThrow.Count > 0)
         {
             currentKubb = kubbsToThrow[0];
@@ -71,7 +70,7 @@ public class HumanVrPlayerBeforeKubbThrowState : HumanVrPlayerAbstractThrowState
     /// </summary>
     protected override void OnFirstFixedUpdate()
     {
-        addHingeJoint(playerStateMachine.getPlayer().getHandTransform().gameObject, currentKubb.gameObject, KUBB_OFFSET_ROTATION, KUBB_OFFSET_POSITION, KUBB_ANCHOR_OFFSET_POSITION, KUBB_SPRING_STRENGTH);
+        if (currentKubb != null) addHingeJoint(playerStateMachine.getPlayer().getHandTransform().gameObject, currentKubb.gameObject, KUBB_OFFSET_ROTATION, KUBB_OFFSET_POSITION, KUBB_ANCHOR_OFFSET_POSITION, KUBB_SPRING_STRENGTH);
     }
 
     private void moveKubbByTouch()

@@ -27,11 +27,9 @@ public class MenuController : MonoBehaviour
 	}
 
 	public void playArButtonPressed() {
-		// The handlers are added on every press and the events are static, so pressing more than
-		// once or coming back to this scene adds more handlers. One check can then load a scene
-		// several times.
-		arSupportCheckDone += arSupportCheckDoneMethod;
-		arinstallationDone += arinstallationDoneMethod;
+		// Set, not added: the events are static and outlive this scene.
+		arSupportCheckDone = arSupportCheckDoneMethod;
+		arinstallationDone = arinstallationDoneMethod;
 
 		checkforARSupport();
 

@@ -1,6 +1,7 @@
 // Stand-in for Google's ARCore SDK 1.x (the device and the SDK cannot be had here): the host plays
 // the device. It sets the session status, the APK check results, the device pose, the light
 // colour correction, and declares the planes the device has found; raycasts hit those planes.
+// Install requests are printed.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -110,6 +111,17 @@ namespace GoogleARCore
             return plane;
         }
 
+        /// <summary>For the host: a fresh device, as at the start of a run.</summary>
+        public static void reset()
+        {
+            planes.Clear();
+            Status = SessionStatus.Tracking;
+            apkAvailabilityStatus = ApkAvailabilityStatus.SupportedInstalled;
+            apkInstallationStatus = ApkInstallationStatus.Success;
+            Frame.Pose = new Pose(new Vector3(0f, 1.5f, 0f), Quaternion.identity);
+            Frame.colorCorrection = Color.white;
+        }
+
         internal static List<TrackedPlane> getPlanes()
         {
             return planes;
@@ -140,6 +152,7 @@ namespace GoogleARCore
 
         public static AsyncTask<ApkInstallationStatus> RequestApkInstallation(bool userRequested)
         {
+            Engine.print("ARCore install requested");
             return new AsyncTask<ApkInstallationStatus>(apkInstallationStatus);
         }
     }
