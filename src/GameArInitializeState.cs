@@ -156,7 +156,7 @@ public class GameArInitializeState : GameAbstractState {
         // the surface.
         Vector3 projectedVector = MathUtils.ProjectVectorOnPlane(upVector, fromCameraToHitDirection);
         
-        playingField.transform.rotation = Quaternion.LookRotation(projectedVector, playingField.transform.up);
+        playingField.transform.rotation = Quaternion.LookRotation(projectedVector, upVector);
         playingField.adjustGravity();
         
         if (MenuChoices.getInstance().getPlayInArLargeScaleChoosen()) {

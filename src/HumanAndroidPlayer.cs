@@ -53,7 +53,7 @@ public class HumanAndroidPlayer : HumanAbstractPlayer
 
 	public override bool getStartThrowing()
 	{
-		return hasTouchInPhase(TouchPhase.Began);
+		return hasTouchInPhase(TouchPhase.Stationary);
 	}
 
 	public override bool getEndThrowing()

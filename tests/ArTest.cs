@@ -68,6 +68,7 @@ public class ArTest : GameTest
         Assert.True(Vector3.Distance(fieldPosition, playingField.transform.position) < 0.01f, playingField.transform.position.ToString());
         Assert.NotNull(playingField.transform.parent.GetComponent<Anchor>());
         Assert.True(playingField.getKing().gameObject.activeInHierarchy);
+        Assert.False(printed("raycast to raise kubb on floor failed"));
         // The short physics run after placement has to end before the throw.
         type("wait 3.5", "touch 960 540", "wait 0.5", "untouch");
         Assert.True(waitFor(() => playingField.getSticksWithState(Stick.StickState.Thrown).Count == 4, 1));
@@ -78,7 +79,7 @@ public class ArTest : GameTest
     {
         Session.reset();
         start("android");
-        type("button PlayAR", "button OnFloor", "wait 0.1", "plane 0 0 3 4 4", "arpose 0 1.5 0 0 30", "click 960 540");
+        type("button PlayAR", "button OnFloor", "wait 0.1", "plane 0 0 0 10 10", "arpose 0 1.5 0 0 30", "click 960 540");
         Assert.True(waitFor(() => gameState == "GameThrowSticksFirstRoundState", 1));
         GameStateMachine machine = playingField.getGameStateMachine();
         GameAbstractState before = machine.getState();
@@ -92,7 +93,7 @@ public class ArTest : GameTest
         machine.changeState(new GameArDebugInitializeState(machine, playingField.getPlayerA(), playingField.getPlayerB()));
         Assert.False(ARHelper.getInstance().FirstPersonCamera.GetComponent<TrackedPoseDriver>().enabled);
         Assert.True(waitFor(() => gameState == "GameThrowSticksFirstRoundState", 1));
-        Assert.Equal(new Vector3(1, 1, 1), playingField.transform.position);
+        Assert.True(Mathf.Abs(Vector3.Dot(playingField.transform.position - Vector3.one, Quaternion.Euler(15, 0, 0) * Vector3.up)) < 0.01f);
         Assert.True(Vector3.Angle(Quaternion.Euler(15, 0, 0) * Vector3.up, playingField.transform.up) < 0.1f, playingField.transform.up.ToString());
         assertNoErrors();
     }

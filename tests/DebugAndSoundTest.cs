@@ -1,57 +1,60 @@
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class DebugAndSoundTest : GameTest
 {
-    private readonly ITestOutputHelper log;
-    public DebugAndSoundTest(ITestOutputHelper log) { this.log = log; }
-
-    private void dump(string what)
+    [Fact]
+    public void stickThrownIntoKubbPlaysCollisionSoundsAndLKeyLogsKubbStates()
     {
-        Kubb k0 = playingField.getKubbs()[0], k1 = playingField.getKubbs()[1];
-        log.WriteLine(what + " t=" + Time.time + " " + gameState + " k0 " + k0.getState() + " " + k0.getPosition() + " " + k0.getRotation().eulerAngles
-            + " k1 " + k1.getState() + " " + k1.getPosition() + " " + k1.getRotation().eulerAngles + " fallen " + k1.hasFallen() + " would " + k1.wouldFall()
-            + " p " + playerState(playingField.getPlayerA()));
+        start("desktop");
+        type("key Space");
+        // The human first walks to the waiting spot at (-3, 0, -4.5) and stands there.
+        host.wait(5);
+        Assert.False(printed("Sound:"));
+
+        // Kubb10 stands at (-2.5, 0, 4): 2.7 degrees to the right, 8.5 away (swing of 2.07 s).
+        type("look 1.35 0", "mouse down");
+        host.wait(2.07f);
+        type("mouse up");
+        Assert.True(waitFor(() => printed("Sound: Kubb10 plays kubb-hits-stick"), 3));
+        Assert.True(printed("Sound: Stick1 plays stick-hits-kubb at volume 1"));
+        // Only the kubb's clip for sticks is scaled by the impact speed.
+        float volume = GameObject.Find("Kubb10").GetComponent<AudioSource>().volume;
+        Assert.True(volume > 0 && volume < 1);
+
+        host.wait(3);
+        type("key L");
+        Assert.True(printed(" --- KUBB STATES ----"));
+        Assert.True(printed("Kubb10 : BaseFallen(ComputerPlayer)"));
+        Assert.True(printed("Kubb6 : BaseUpright(ComputerPlayer)"));
+        Assert.True(printed("Kubb1 : BaseUpright(HumanNonVrPlayer)"));
+        assertNoErrors();
     }
 
     [Fact]
-    public void explore()
+    public void debugStateLeansKubbOnAnotherThatThenCountsAsFallen()
     {
         start("desktop");
         GameStateMachine machine = playingField.getGameStateMachine();
         machine.changeState(new GameDebugState(machine));
         host.frame();
-        dump("after1");
-        for (int i = 0; i < 12; i++) { host.wait(0.5f); dump("w"); }
-        type("mouse down"); host.wait(1f); type("mouse up");
-        for (int i = 0; i < 12; i++) { host.wait(0.5f); dump("w"); }
-        foreach (string l in Engine.output) log.WriteLine(l);
-    }
 
-    [Fact]
-    public void exploreAmbient()
-    {
-        foreach (string t in new[] { "desktop", "vr", "web", "android" })
-        {
-            start(t);
-            foreach (AudioSource s in Object.FindObjectsOfType<AudioSource>())
-                if (s.name == "AmbientSound") log.WriteLine(t + " " + s.mute + " " + s.volume);
-        }
-    }
+        Assert.Equal("GameThrowSticksState", gameState);
+        Assert.Equal("HumanPlayerBeforeStickThrowState", playerState(playingField.getPlayerA()));
+        Kubb lower = playingField.getKubbs()[0];
+        Kubb leaning = playingField.getKubbs()[1];
+        Assert.True(Vector3.Distance(lower.getPosition() + new Vector3(0, 0, 0.125f), leaning.getPosition()) < 0.001f);
+        // Tipped 25.5 degrees towards kubb 0: past the 25 degrees at which a kubb would fall,
+        // short of the 45 degrees that counts as fallen.
+        Assert.True((leaning.getRotation() * Vector3.forward).z < 0);
+        Assert.True(leaning.wouldFall());
+        Assert.False(leaning.hasFallen());
 
-    [Fact]
-    public void exploreDelay()
-    {
-        start("desktop");
-        Stick s = playingField.getSticks()[0];
-        Kubb k = playingField.getKubbs()[0];
-        log.WriteLine("t=" + Time.time);
-        s.setPosition(k.getPosition()); host.frame(); host.frame();
-        log.WriteLine("in delay: " + Engine.output.FindAll(l => l.StartsWith("Sound")).Count);
-        s.setPosition(k.getPosition() + new Vector3(3, 0, 0)); host.wait(1.5f);
-        s.setPosition(k.getPosition()); host.frame(); host.frame();
-        log.WriteLine("after delay: " + Engine.output.FindAll(l => l.StartsWith("Sound")).Count + " t=" + Time.time);
-        foreach (string l in Engine.output) if (l.StartsWith("Sound")||l.StartsWith("Exc")) log.WriteLine(l);
+        // Once its raise is over it tips onto kubb 0 and counts as a fallen base kubb.
+        host.wait(1.5f);
+        Assert.True(leaning.hasFallen());
+        Assert.Equal(Kubb.KubbState.BaseFallen, leaning.getState());
+        Assert.Equal(Kubb.KubbState.BaseUpright, lower.getState());
+        assertNoErrors();
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -68,6 +69,68 @@ public abstract class GameTest : IDisposable
     protected static string playerState(AbstractPlayer player)
     {
         return player.getPlayerStateMachine().getState().GetType().Name;
+    }
+
+    /// <summary>
+    /// Turns the human player's view to the target and throws what it holds so that it lands there:
+    /// by mouse on desktop and web, by one finger on Android. The swing reaches
+    /// minDistance + 15 * (held seconds / 4) from the camera's floor point.
+    /// </summary>
+    protected void throwAt(Vector3 target, float minDistance, bool touch)
+    {
+        Assert.True(waitFor(() => playingField.getPlayerA().getPlayerMovementStateMachine().isInTargetPosition()
+            || playingField.getPlayerA().getPlayerMovementStateMachine().getState() is HumanNonVrPlayerMovementStandingState, 10));
+        Transform view = playingField.getPlayerA().getCamera().transform;
+        Vector3 fromFloor = target - new Vector3(view.position.x, target.y, view.position.z);
+        float turn = Mathf.DeltaAngle(view.eulerAngles.y, Mathf.Atan2(fromFloor.x, fromFloor.z) * Mathf.Rad2Deg);
+        float seconds = (fromFloor.magnitude - minDistance) * 4 / 15;
+        if (touch)
+        {
+            // A drag turns by 0.2 degrees a pixel; a touch that stays put swings from its next frame.
+            type("touch 500 500", "drag " + (500 + turn / 0.2f).ToString(CultureInfo.InvariantCulture) + " 500", "untouch", "touch 500 500");
+            host.wait(seconds);
+            type("untouch");
+        }
+        else
+        {
+            type("look " + (turn / 2).ToString(CultureInfo.InvariantCulture) + " 0", "mouse down");
+            host.wait(seconds - Engine.frameDeltaTime);
+            type("mouse up");
+        }
+    }
+
+    /// <summary>
+    /// Plays the human's turns (slot A) until the condition holds: batons at the other half's
+    /// standing field kubbs, then its base kubbs, then the king (at once if kingFirst), and kubbs
+    /// thrown into the other half. False if the condition did not hold within the seconds.
+    /// </summary>
+    protected bool playHumanUntil(System.Func<bool> condition, float seconds, bool kingFirst, bool touch)
+    {
+        AbstractPlayer human = playingField.getPlayerA();
+        int placed = 0;
+        float end = Time.time + seconds;
+        while (!condition() && Time.time < end)
+        {
+            string state = playerState(human);
+            if (state.EndsWith("BeforeStickThrowState") && playingField.getSticksWithState(Stick.StickState.NotThrown).Count > 0)
+            {
+                Kubb kubb = playingField.getForemostUprightFieldKubbInOtherHalf(human);
+                if (kubb == null && playingField.getUprightBasekubbsInOtherHalf(human).Count > 0)
+                {
+                    kubb = playingField.getUprightBasekubbsInOtherHalf(human)[0];
+                }
+                throwAt(kubb == null || kingFirst ? playingField.getKing().getPosition() : kubb.getPosition(), 0.75f, touch);
+            }
+            else if (state.EndsWith("BeforeKubbThrowState") && playingField.getKubbsWithState(Kubb.KubbState.FieldNotPlaced).Count > 0)
+            {
+                throwAt(new Vector3(-2 + (placed++ % 5), 0, 1), 1.5f, touch);
+            }
+            else
+            {
+                host.frame();
+            }
+        }
+        return condition();
     }
 
     protected static bool printed(string text)

@@ -275,14 +275,7 @@ namespace UnityEngine
             velocity *= Mathf.Max(0, 1 - FLOOR_FRICTION * step);
             spin *= Mathf.Max(0, 1 - FLOOR_SPIN_DAMPING * step);
 
-            Vector3 faceAxis = box.axes[0];
-            foreach (Vector3 axis in box.axes)
-            {
-                if (Mathf.Abs(Vector3.Dot(axis, up)) > Mathf.Abs(Vector3.Dot(faceAxis, up)))
-                {
-                    faceAxis = axis;
-                }
-            }
+            Vector3 faceAxis = box.axes[faceAxisIndex(box, up, -1)];
             if (Vector3.Dot(faceAxis, up) < 0)
             {
                 faceAxis = -faceAxis;
@@ -295,6 +288,30 @@ namespace UnityEngine
                 velocity = Vector3.zero;
                 spin = Vector3.zero;
             }
+        }
+
+        /// <summary>
+        /// The box axis the body comes to stand along: the one nearest the up direction, unless the
+        /// body leans further than it can stand on that face (its centre past the face's edge),
+        /// then the nearest of the other two.
+        /// </summary>
+        private static int faceAxisIndex(Box box, Vector3 up, int excluded)
+        {
+            int best = -1;
+            for (int i = 0; i < 3; i++)
+            {
+                if (i != excluded && (best < 0 || Mathf.Abs(Vector3.Dot(box.axes[i], up)) > Mathf.Abs(Vector3.Dot(box.axes[best], up))))
+                {
+                    best = i;
+                }
+            }
+            if (excluded >= 0)
+            {
+                return best;
+            }
+            float narrowest = Mathf.Min(box.half[(best + 1) % 3], box.half[(best + 2) % 3]);
+            float lean = Mathf.Acos(Mathf.Min(1, Mathf.Abs(Vector3.Dot(box.axes[best], up)))) * Mathf.Rad2Deg;
+            return lean > Mathf.Atan(narrowest / box.half[best]) * Mathf.Rad2Deg ? faceAxisIndex(box, up, best) : best;
         }
 
         private static void sendTriggers()
