@@ -75,6 +75,7 @@ public class Host
             }
         }
         Engine.reset();
+        Session.reset();
         MenuChoices.getInstance().clearChoices();
         Application.platform = target == "web" ? RuntimePlatform.WebGLPlayer
             : target == "android" ? RuntimePlatform.Android : RuntimePlatform.WindowsPlayer;
