@@ -118,8 +118,8 @@ public static class SceneBuilders
         field.nonVrCamera = desktop.playerCamera;
         HumanThirdPersonPlayer thirdPersonPlayer = human<HumanThirdPersonPlayer>("HumanThirdPersonPlayer", Tags.HumanNonVRPlayer, fieldTransform, -1);
         // The third-person camera sits behind and above the body, not in the head.
-        thirdPersonPlayer.playerCamera.transform.SetParent(thirdPersonPlayer.bodyTransform, false);
-        thirdPersonPlayer.playerCamera.transform.localPosition = new Vector3(0, 2.5f, -3);
+        UnityEngine.Object.Destroy(thirdPersonPlayer.playerCamera);
+        thirdPersonPlayer.playerCamera = child("ThirdPersonCamera", thirdPersonPlayer.bodyTransform, new Vector3(0, 2.5f, -3)).AddComponent<Camera>();
         visual(thirdPersonPlayer.gameObject, Color.blue);
         field.humanDesktopThirdPersonPlayer = thirdPersonPlayer;
         HumanVrPlayer vr = human<HumanVrPlayer>("HumanVrPlayer", Tags.HumanVRPlayer, fieldTransform, -1);

@@ -7,7 +7,6 @@ public class AndroidMenuTest : GameTest
     [Fact]
     public void everyMenuButtonLeadsToItsSceneAndBack()
     {
-        Session.reset();
         start("android");
         Assert.Equal(Scenes.KubbMenuAndroid, Engine.sceneName);
         foreach (string back in new string[] { "button Back", "key Escape" })

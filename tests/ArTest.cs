@@ -8,7 +8,6 @@ public class ArTest : GameTest
     [Fact]
     public void arCheckLoadsTheArMenuOrTheNotWorkingScene()
     {
-        Session.reset();
         start("android");
         // status and install result, the scene reached, install requests; each pressed after coming back
         check("SupportedInstalled", Scenes.KubbArMenu, 0);
@@ -53,7 +52,6 @@ public class ArTest : GameTest
 
     private void startAr(string scale, float rootScale)
     {
-        Session.reset();
         start("android");
         type("button PlayAR", "button " + scale, "wait 0.1");
         Assert.Equal("GameArInitializeState", gameState);
@@ -77,7 +75,6 @@ public class ArTest : GameTest
     [Fact]
     public void debugAndReInitializeStatesPlaceTheFieldAgain()
     {
-        Session.reset();
         start("android");
         type("button PlayAR", "button OnFloor", "wait 0.1", "plane 0 0 0 10 10", "arpose 0 1.5 0 0 30", "click 960 540");
         Assert.True(waitFor(() => gameState == "GameThrowSticksFirstRoundState", 1));

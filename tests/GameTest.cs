@@ -80,7 +80,7 @@ public abstract class GameTest : IDisposable
     {
         Assert.True(waitFor(() => playingField.getPlayerA().getPlayerMovementStateMachine().isInTargetPosition()
             || playingField.getPlayerA().getPlayerMovementStateMachine().getState() is HumanNonVrPlayerMovementStandingState, 10));
-        Transform view = playingField.getPlayerA().getCamera().transform;
+        Transform view = playingField.getPlayerA().getHeadTransform();
         Vector3 fromFloor = target - new Vector3(view.position.x, target.y, view.position.z);
         float turn = Mathf.DeltaAngle(view.eulerAngles.y, Mathf.Atan2(fromFloor.x, fromFloor.z) * Mathf.Rad2Deg);
         float seconds = (fromFloor.magnitude - minDistance) * 4 / 15;
