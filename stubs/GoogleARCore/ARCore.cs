@@ -47,40 +47,30 @@ namespace GoogleARCore
 
     public enum TrackingState
     {
-        Tracking,
-        Paused,
-        Stopped
+        Tracking
     }
 
     public enum TrackableQueryFilter
     {
         All,
-        New,
-        Updated
+        New
     }
 
     [Flags]
     public enum TrackableHitFlags
     {
-        None = 0,
-        PlaneWithinBounds = 1,
         PlaneWithinPolygon = 2,
-        PlaneWithinInfinity = 4,
-        FeaturePoint = 8,
-        FeaturePointWithSurfaceNormal = 16,
-        Default = PlaneWithinPolygon | FeaturePointWithSurfaceNormal
+        FeaturePointWithSurfaceNormal = 16
     }
 
     /// <summary>A task that is already complete: ThenAction calls the action at once.</summary>
     public class AsyncTask<T>
     {
-        public bool IsComplete { get; private set; }
         public T Result { get; private set; }
 
         internal AsyncTask(T result)
         {
             Result = result;
-            IsComplete = true;
         }
 
         public AsyncTask<T> ThenAction(Action<T> doAfterTaskComplete)
@@ -127,7 +117,7 @@ namespace GoogleARCore
             return planes;
         }
 
-        /// <summary>New lists each plane once, on the first call after it was declared; All and Updated list every plane.</summary>
+        /// <summary>New lists each plane once, on the first call after it was declared; All lists every plane.</summary>
         public static void GetTrackables<T>(List<T> trackables, TrackableQueryFilter filter = TrackableQueryFilter.All) where T : Trackable
         {
             trackables.Clear();
@@ -159,8 +149,7 @@ namespace GoogleARCore
 
     public abstract class Trackable
     {
-        /// <summary>Tracking unless the host changes it.</summary>
-        public TrackingState TrackingState { get; set; } = TrackingState.Tracking;
+        public TrackingState TrackingState { get; } = TrackingState.Tracking;
 
         public Anchor CreateAnchor(Pose pose)
         {

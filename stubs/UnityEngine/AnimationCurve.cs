@@ -7,32 +7,18 @@ namespace UnityEngine
     {
         private float m_Time;
         private float m_Value;
-        private float m_InTangent;
-        private float m_OutTangent;
 
         public Keyframe(float time, float value)
         {
             m_Time = time;
             m_Value = value;
-            m_InTangent = 0f;
-            m_OutTangent = 0f;
         }
 
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            m_Time = time;
-            m_Value = value;
-            m_InTangent = inTangent;
-            m_OutTangent = outTangent;
-        }
-
-        public float time { get { return m_Time; } set { m_Time = value; } }
-        public float value { get { return m_Value; } set { m_Value = value; } }
-        public float inTangent { get { return m_InTangent; } set { m_InTangent = value; } }
-        public float outTangent { get { return m_OutTangent; } set { m_OutTangent = value; } }
+        public float time { get { return m_Time; } }
+        public float value { get { return m_Value; } }
     }
 
-    // evaluates linearly between keys (tangents are kept but not used), clamped at the ends
+    // evaluates linearly between keys, clamped at the ends
     public class AnimationCurve
     {
         private List<Keyframe> keyList = new List<Keyframe>();
@@ -42,13 +28,8 @@ namespace UnityEngine
             this.keys = keys;
         }
 
-        public AnimationCurve()
-        {
-        }
-
         public Keyframe[] keys
         {
-            get { return keyList.ToArray(); }
             set
             {
                 keyList = new List<Keyframe>(value ?? new Keyframe[0]);
@@ -56,38 +37,9 @@ namespace UnityEngine
             }
         }
 
-        public int length { get { return keyList.Count; } }
-
-        public Keyframe this[int index] { get { return keyList[index]; } }
-
-        public int AddKey(float time, float value)
-        {
-            return AddKey(new Keyframe(time, value));
-        }
-
-        public int AddKey(Keyframe key)
-        {
-            int index = 0;
-            while (index < keyList.Count && keyList[index].time < key.time)
-            {
-                index++;
-            }
-            if (index < keyList.Count && keyList[index].time == key.time)
-            {
-                return -1;
-            }
-            keyList.Insert(index, key);
-            return index;
-        }
-
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
             return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-        }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, value), new Keyframe(timeEnd, value));
         }
 
         public float Evaluate(float time)

@@ -45,19 +45,9 @@ namespace UnityEngine
             }
         }
 
-        public bool GetBool(string name)
-        {
-            return bools.TryGetValue(name, out bool value) && value;
-        }
-
         public void SetFloat(string name, float value)
         {
             floats[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            return floats.TryGetValue(name, out float value) ? value : 0f;
         }
 
         private void Update()

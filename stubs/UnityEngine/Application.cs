@@ -33,14 +33,9 @@ namespace UnityEngine
         OSXPlayer = 1,
         WindowsPlayer = 2,
         WindowsEditor = 7,
-        IPhonePlayer = 8,
         Android = 11,
         LinuxPlayer = 13,
         LinuxEditor = 16,
-        WebGLPlayer = 17,
-        PS4 = 25,
-        XboxOne = 27,
-        tvOS = 31,
-        Switch = 32
+        WebGLPlayer = 17
     }
 }

@@ -13,13 +13,9 @@ namespace UnityEngine
         /// <summary>How often Play was called on this source.</summary>
         public int playCount;
 
-        /// <summary>True once Play was called (clips have no length here).</summary>
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
             playCount++;
-            isPlaying = true;
             Engine.print("Sound: " + gameObject.name + " plays " + (clip != null ? clip.name : "none")
                 + " at volume " + volume.ToString(CultureInfo.InvariantCulture) + (mute ? " (muted)" : ""));
         }
@@ -29,11 +25,6 @@ namespace UnityEngine
     {
         public AudioClip()
         {
-        }
-
-        public AudioClip(string name)
-        {
-            this.name = name;
         }
     }
 }

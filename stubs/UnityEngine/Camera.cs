@@ -1,16 +1,9 @@
 // Stand-in for the Unity engine's Camera (the engine cannot be had here): nothing is drawn; it
-// turns screen points into rays through its transform.
+// gives the view direction through a screen point.
 namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
-
-        public Ray ScreenPointToRay(Vector3 position)
-        {
-            return new Ray(transform.position, transform.rotation * screenDirection(position.x, position.y, fieldOfView));
-        }
-
         /// <summary>The local view direction through a screen point, for a vertical field of view.</summary>
         internal static Vector3 screenDirection(float x, float y, float verticalFieldOfView)
         {

@@ -31,35 +31,14 @@ namespace UnityEngine
             set { owner.name = value; }
         }
 
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
-        }
-
-        public bool CompareTag(string other)
-        {
-            return owner.tag == other;
-        }
-
         public T GetComponent<T>()
         {
             return owner.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return owner.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return owner.GetComponents<T>();
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            return owner.GetComponentInChildren<T>();
         }
 
         public T[] GetComponentsInChildren<T>()
@@ -83,11 +62,6 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled = true;
-
-        public bool isActiveAndEnabled
-        {
-            get { return enabled && gameObject.activeInHierarchy; }
-        }
     }
 
     public class YieldInstruction
@@ -129,19 +103,6 @@ namespace UnityEngine
             // Like the engine, the routine runs at once up to its first yield.
             Engine.stepCoroutine(coroutine);
             return coroutine;
-        }
-
-        public void StopCoroutine(Coroutine coroutine)
-        {
-            coroutine.done = true;
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine coroutine in coroutines)
-            {
-                coroutine.done = true;
-            }
         }
 
         internal override void afterCopy()

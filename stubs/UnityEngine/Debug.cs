@@ -14,11 +14,6 @@ namespace UnityEngine
             Engine.print("Warning: " + message);
         }
 
-        public static void LogError(object message)
-        {
-            Engine.print("Error: " + message);
-        }
-
         public static void DrawLine(Vector3 start, Vector3 end, Color color)
         {
         }

@@ -13,10 +13,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("GameObject")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -25,22 +21,9 @@ namespace UnityEngine
             Engine.register(this);
         }
 
-        public GameObject(string name, params Type[] componentTypes) : this(name)
-        {
-            foreach (Type type in componentTypes)
-            {
-                AddComponent(type);
-            }
-        }
-
         public Transform transform
         {
             get { return (Transform)components[0]; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public bool activeSelf
@@ -55,11 +38,6 @@ namespace UnityEngine
                 Transform parent = transform.parent;
                 return active && !destroyed && (parent == null || parent.gameObject.activeInHierarchy);
             }
-        }
-
-        public bool CompareTag(string other)
-        {
-            return tag == other;
         }
 
         public void SetActive(bool value)
@@ -126,18 +104,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-            {
-                if (type.IsInstanceOfType(c))
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> found = new List<T>();
@@ -149,12 +115,6 @@ namespace UnityEngine
                 }
             }
             return found.ToArray();
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            T[] all = GetComponentsInChildren<T>();
-            return all.Length > 0 ? all[0] : default(T);
         }
 
         public T[] GetComponentsInChildren<T>()
@@ -206,11 +166,6 @@ namespace UnityEngine
         {
             GameObject[] found = FindGameObjectsWithTag(tag);
             return found.Length > 0 ? found[0] : null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
         }
 
         /// <summary>

@@ -89,11 +89,6 @@ namespace UnityEngine
             get { return pressed.Count > 0 || mousePressed[0] || mousePressed[1] || mousePressed[2]; }
         }
 
-        public static bool GetMouseButton(int button)
-        {
-            return mouseHeld[button];
-        }
-
         public static bool GetMouseButtonDown(int button)
         {
             return mousePressed[button];

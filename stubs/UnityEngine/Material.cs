@@ -36,11 +36,6 @@ namespace UnityEngine
             return textureScales.TryGetValue(Shader.PropertyToID(name), out Vector2 scale) ? scale : Vector2.one;
         }
 
-        public void SetFloat(string name, float value)
-        {
-            SetFloat(Shader.PropertyToID(name), value);
-        }
-
         public void SetFloat(int nameID, float value)
         {
             floats[nameID] = value;

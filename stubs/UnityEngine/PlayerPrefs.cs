@@ -61,17 +61,6 @@ namespace UnityEngine
             set(key, value);
         }
 
-        public static bool HasKey(string key)
-        {
-            return get(key) != null;
-        }
-
-        public static void DeleteAll()
-        {
-            load().Clear();
-            Save();
-        }
-
         public static void Save()
         {
             StringBuilder text = new StringBuilder();

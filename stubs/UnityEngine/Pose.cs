@@ -11,16 +11,5 @@ namespace UnityEngine
             this.position = position;
             this.rotation = rotation;
         }
-
-        public static Pose identity { get { return new Pose(Vector3.zero, Quaternion.identity); } }
-
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-
-        public override string ToString()
-        {
-            return "(" + position.ToString() + ", " + rotation.ToString() + ")";
-        }
     }
 }

@@ -22,11 +22,6 @@ namespace UnityEngine
                 }
                 return instance;
             }
-            set
-            {
-                instance = value;
-                sharedMaterial = value;
-            }
         }
 
         internal override void afterCopy()

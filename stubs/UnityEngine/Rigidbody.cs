@@ -6,16 +6,14 @@ namespace UnityEngine
     {
         Force,
         Acceleration,
-        Impulse,
-        VelocityChange
+        Impulse
     }
 
     public enum CollisionDetectionMode
     {
         Discrete,
         Continuous,
-        ContinuousDynamic,
-        ContinuousSpeculative
+        ContinuousDynamic
     }
 
     public class Rigidbody : Component

@@ -35,11 +35,6 @@ namespace UnityEngine
             return globalFloats.TryGetValue(PropertyToID(name), out float value) ? value : 0f;
         }
 
-        public static void SetGlobalFloat(string name, float value)
-        {
-            globalFloats[PropertyToID(name)] = value;
-        }
-
         public static Color GetGlobalColor(string name)
         {
             return globalColors.TryGetValue(PropertyToID(name), out Color value) ? value : Color.clear;

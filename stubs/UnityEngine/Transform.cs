@@ -6,8 +6,7 @@ namespace UnityEngine
 {
     public enum Space
     {
-        World,
-        Self
+        World
     }
 
     public class Transform : Component
@@ -51,11 +50,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public void SetParent(Transform newParent)
-        {
-            SetParent(newParent, true);
-        }
-
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             Vector3 worldPosition = position;
@@ -74,11 +68,6 @@ namespace UnityEngine
                 position = worldPosition;
                 rotation = worldRotation;
             }
-        }
-
-        public int childCount
-        {
-            get { return children.Count; }
         }
 
         public Transform GetChild(int index)
@@ -121,23 +110,16 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }
-            set { rotation = Quaternion.LookRotation(value); }
         }
 
         public Vector3 up
         {
             get { return rotation * Vector3.up; }
-        }
-
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
         }
 
         public Vector3 TransformPoint(Vector3 point)
@@ -160,30 +142,10 @@ namespace UnityEngine
             return divide(Quaternion.Inverse(rotation) * vector, lossyScale);
         }
 
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
-        }
-
         public void Rotate(Vector3 eulers, Space relativeTo)
         {
             Quaternion turn = Quaternion.Euler(eulers);
             rotation = relativeTo == Space.World ? turn * rotation : rotation * turn;
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            Rotate(eulers, Space.Self);
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            rotation = Quaternion.LookRotation(worldPosition - position);
         }
 
         private static Vector3 divide(Vector3 v, Vector3 scale)

@@ -3,21 +3,11 @@
 // host registered, at the end of that frame; an unknown name is an error.
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name;
-    }
-
     public static class SceneManager
     {
         public static void LoadScene(string sceneName)
         {
             Engine.requestScene(sceneName);
-        }
-
-        public static Scene GetActiveScene()
-        {
-            return new Scene { name = Engine.sceneName };
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's UI Text, Button and InputField (the engine cannot be had here):
-// nothing is drawn; they hold their text, click listeners and focus.
+// nothing is drawn; they hold their text and click listeners.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -22,20 +22,16 @@ namespace UnityEngine.UI
     {
         public string text = "";
 
-        public bool isFocused { get; private set; }
-
         public void Select()
         {
         }
 
         public void ActivateInputField()
         {
-            isFocused = true;
         }
 
         public void DeactivateInputField()
         {
-            isFocused = false;
         }
     }
 }

@@ -13,11 +13,6 @@ namespace UnityEngine.XR
 
     public enum XRNode
     {
-        LeftEye = 0,
-        RightEye = 1,
-        CenterEye = 2,
-        Head = 3,
-        LeftHand = 4,
         RightHand = 5
     }
 
