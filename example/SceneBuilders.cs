@@ -125,9 +125,9 @@ public static class SceneBuilders
         HumanVrPlayer vr = human<HumanVrPlayer>("HumanVrPlayer", Tags.HumanVRPlayer, fieldTransform, -1);
         field.humanVrPlayer = vr;
         field.vrCamera = vr.playerCamera;
-        field.humanAndroidPlayer = human<HumanAndroidPlayer>("HumanAndroidPlayer", Tags.HumanAndroidPlayer, fieldTransform, -1);
-        field.humanARSmallAndroidPlayer = human<HumanAndroidPlayer>("HumanARSmallAndroidPlayer", Tags.HumanARSmallAndroidPlayer, fieldTransform, -1);
-        field.humanARLargeAndroidPlayer = human<HumanAndroidPlayer>("HumanARLargeAndroidPlayer", Tags.HumanARLargeAndroidPlayer, fieldTransform, -1);
+        field.humanAndroidPlayer = android("HumanAndroidPlayer", Tags.HumanAndroidPlayer, fieldTransform);
+        field.humanARSmallAndroidPlayer = android("HumanARSmallAndroidPlayer", Tags.HumanARSmallAndroidPlayer, fieldTransform);
+        field.humanARLargeAndroidPlayer = android("HumanARLargeAndroidPlayer", Tags.HumanARLargeAndroidPlayer, fieldTransform);
         field.computerDebugPlayer = computer("ComputerDebugPlayer", field, -1);
         field.computerPlayer = computer("ComputerPlayer", field, 1);
 
@@ -292,6 +292,14 @@ public static class SceneBuilders
         player.targetCircle = child("TargetCircle", body.transform, Vector3.zero);
         visual(player.targetCircle, Color.white);
         player.throwTargetDistanceCurve = AnimationCurve.Linear(0, 0, 1, 1);
+        return player;
+    }
+
+    private static HumanAndroidPlayer android(string name, string tag, Transform field)
+    {
+        HumanAndroidPlayer player = human<HumanAndroidPlayer>(name, tag, field, -1);
+        // Degrees per pixel dragged.
+        player.lookSensitivity = 0.2f;
         return player;
     }
 

@@ -4,27 +4,8 @@ using UnityEngine;
 /// Android player, with and without AR: a one-finger drag turns the view, or in AR the tracked
 /// camera does; a touch that stays put holds the swing and its release throws.
 /// </summary>
-public class HumanAndroidPlayer : HumanAbstractPlayer
+public class HumanAndroidPlayer : HumanNonVrPlayer
 {
-	private const float MAX_PITCH = 80f;
-
-	/// <summary>
-	/// Degrees turned per pixel dragged.
-	/// </summary>
-	public float lookSensitivity = 0.2f;
-
-	private float pitch;
-
-	public override PlayerAbstractState getInitialState(PlayerStateMachine playerStateMachine)
-	{
-		return new HumanPlayerInitialState(playerStateMachine);
-	}
-
-	public override PlayerMovementAbstractState getInitialMovementState(PlayerMovementStateMachine playerMovementStateMachine)
-	{
-		return new HumanNonVrPlayerMovementStandingState(playerMovementStateMachine);
-	}
-
 	/// <summary>
 	/// In AR the player walks with the device: the body stands where the AR camera is and the head
 	/// takes its smoothed pose.
@@ -40,10 +21,8 @@ public class HumanAndroidPlayer : HumanAbstractPlayer
 		}
 		else if (Input.touchCount == 1 && Input.GetTouch(0).phase == TouchPhase.Moved)
 		{
-			Vector2 delta = Input.GetTouch(0).deltaPosition;
-			bodyTransform.Rotate(Vector3.up * delta.x * lookSensitivity, Space.World);
-			pitch = Mathf.Clamp(pitch - delta.y * lookSensitivity, -MAX_PITCH, MAX_PITCH);
-			headTransform.rotation = bodyTransform.rotation * Quaternion.Euler(pitch, 0f, 0f);
+			// lookSensitivity is in degrees per pixel dragged here.
+			turnView(Input.GetTouch(0).deltaPosition.x, Input.GetTouch(0).deltaPosition.y);
 		}
 	}
 

@@ -29,8 +29,13 @@ public class HumanNonVrPlayer : HumanAbstractPlayer
 	/// </summary>
 	public override void look()
 	{
-		bodyTransform.Rotate(Vector3.up * Input.GetAxis("Mouse X") * lookSensitivity, Space.World);
-		pitch = Mathf.Clamp(pitch - Input.GetAxis("Mouse Y") * lookSensitivity, -MAX_PITCH, MAX_PITCH);
+		turnView(Input.GetAxis("Mouse X"), Input.GetAxis("Mouse Y"));
+	}
+
+	protected void turnView(float right, float up)
+	{
+		bodyTransform.Rotate(Vector3.up * right * lookSensitivity, Space.World);
+		pitch = Mathf.Clamp(pitch - up * lookSensitivity, -MAX_PITCH, MAX_PITCH);
 		headTransform.rotation = bodyTransform.rotation * Quaternion.Euler(pitch, 0f, 0f);
 	}
 
