@@ -1,4 +1,3 @@
-using GoogleARCore;
 using UnityEngine;
 using Xunit;
 

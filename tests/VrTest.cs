@@ -10,7 +10,6 @@ public class VrTest : GameTest
     [Fact]
     public void vrPlayerThrowsBatonsByReleasingGrip()
     {
-        InputDevices.hapticImpulses.Clear();
         start("vr");
         type("key Space");
         Assert.True(waitFor(() => gameState == "GameThrowSticksFirstRoundState", 1));
