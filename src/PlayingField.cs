@@ -714,12 +714,14 @@ public class PlayingField : MonoBehaviour {
 
     private IEnumerator enableAndDisablePhysicsCoroutine()
     {
-        // Physics runs for three seconds and then pauses again. Each call starts its own
-        // coroutine, so overlapping calls can switch physics off before the latest three seconds
-        // are up.
+        // Physics runs for three seconds and then pauses again, unless a throw made in those
+        // seconds is still moving: its state switches physics off once all is still.
         setPhysicsSimulationEnabled(true);
         yield return new WaitForSeconds(3);
-        setPhysicsSimulationEnabled(false);
+        if (!isAnythingMoving())
+        {
+            setPhysicsSimulationEnabled(false);
+        }
     }
 
     public void setPhysicsSimulationEnabled(bool enabled)

@@ -23,4 +23,16 @@ public class AndroidGameTest : GameTest
         Assert.Equal(Scenes.KubbMenuAndroid, Engine.sceneName);
         assertNoErrors();
     }
+
+    [Fact]
+    public void batonThrownBeforeTheStartingPhysicsRunEndsStillLands()
+    {
+        start("android");
+        // The field runs physics for 3 s after it starts; this baton is still flying then.
+        type("button Play", "wait 1.9", "touch 500 500", "wait 0.9", "untouch");
+        Stick stick = playingField.getSticksWithState(Stick.StickState.Thrown)[0];
+        Assert.True(waitFor(() => playerState(playingField.getPlayerA()) == "HumanPlayerBeforeStickThrowState", 8));
+        Assert.True(stick.getPosition().y < 0.05f);
+        assertNoErrors();
+    }
 }
