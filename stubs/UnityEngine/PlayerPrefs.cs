@@ -16,13 +16,8 @@ namespace UnityEngine
 
         public static int GetInt(string key)
         {
-            return GetInt(key, 0);
-        }
-
-        public static int GetInt(string key, int defaultValue)
-        {
             string value = get(key);
-            return value != null && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int result) ? result : defaultValue;
+            return value != null && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int result) ? result : 0;
         }
 
         public static void SetInt(string key, int value)
@@ -32,13 +27,8 @@ namespace UnityEngine
 
         public static float GetFloat(string key)
         {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
             string value = get(key);
-            return value != null && float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out float result) ? result : defaultValue;
+            return value != null && float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out float result) ? result : 0f;
         }
 
         public static void SetFloat(string key, float value)
@@ -48,12 +38,7 @@ namespace UnityEngine
 
         public static string GetString(string key)
         {
-            return GetString(key, "");
-        }
-
-        public static string GetString(string key, string defaultValue)
-        {
-            return get(key) ?? defaultValue;
+            return get(key) ?? "";
         }
 
         public static void SetString(string key, string value)
