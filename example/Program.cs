@@ -190,6 +190,9 @@ public class Host
                 InputDevices.setFeatureValue(XRNode.RightHand, CommonUsages.devicePosition, vector(w, 1));
                 InputDevices.setFeatureValue(XRNode.RightHand, CommonUsages.deviceVelocity, w.Length > 6 ? vector(w, 4) : Vector3.zero);
                 break;
+            case "head":
+                InputDevices.setFeatureValue(XRNode.Head, CommonUsages.devicePosition, vector(w, 1));
+                break;
             case "arpose":
                 Frame.Pose = new Pose(vector(w, 1), Quaternion.Euler(w.Length > 5 ? number(w[5]) : 0, w.Length > 4 ? number(w[4]) : 0, 0));
                 break;
@@ -205,6 +208,9 @@ public class Host
                 return;
             case "plane":
                 Session.declarePlane(new Pose(vector(w, 1), Quaternion.identity), number(w[4]), number(w[5]));
+                break;
+            case "arlight":
+                Frame.colorCorrection = new Color(number(w[1]), number(w[2]), number(w[3]));
                 break;
             case "orientation":
                 Input.deviceOrientation = (DeviceOrientation)Enum.Parse(typeof(DeviceOrientation), w[1]);
@@ -248,7 +254,10 @@ public class Host
         throw new ArgumentException("no " + typeof(T).Name + " " + objectName + " in scene " + Engine.sceneName);
     }
 
-    /// <summary>Prints the scene and, on the field, the game state, players, HUD and pieces.</summary>
+    /// <summary>
+    /// Prints the scene and, on the field, the game state, players, HUD, pieces, lights, the HUD
+    /// canvas's turn and the ambient sound.
+    /// </summary>
     public void show()
     {
         Engine.print("Scene: " + Engine.sceneName + "  time " + Time.time.ToString("F2", CultureInfo.InvariantCulture));
@@ -281,6 +290,10 @@ public class Host
             Engine.print("Stick " + stick.name + ": " + stick.getState() + " at " + stick.getPosition());
         }
         Engine.print("King: " + field.getKing().getState() + " at " + field.getKing().getPosition());
+        Engine.print("Light: ambient " + RenderSettings.ambientLight + "  AR light " + findComponent<ARLightController>(null).arLight.GetComponent<Light>().color);
+        Engine.print("HUD canvas rotation: " + findComponent<OrientationController>(null).transform.rotation.eulerAngles);
+        AudioSource ambient = findComponent<AmbientSoundController>(null).GetComponent<AudioSource>();
+        Engine.print("Ambient sound: " + ambient.clip.name + "  volume " + ambient.volume.ToString(CultureInfo.InvariantCulture) + (ambient.mute ? "  muted" : ""));
     }
 
     private static string name(AbstractPlayer player)

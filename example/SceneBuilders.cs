@@ -123,6 +123,9 @@ public static class SceneBuilders
         visual(thirdPersonPlayer.gameObject, Color.blue);
         field.humanDesktopThirdPersonPlayer = thirdPersonPlayer;
         HumanVrPlayer vr = human<HumanVrPlayer>("HumanVrPlayer", Tags.HumanVRPlayer, fieldTransform, -1);
+        // The headset moves the camera in the tracking space (the player object, which stays put):
+        // the VR body is that tracked object.
+        vr.bodyTransform = vr.headTransform;
         field.humanVrPlayer = vr;
         field.vrCamera = vr.playerCamera;
         field.humanAndroidPlayer = android("HumanAndroidPlayer", Tags.HumanAndroidPlayer, fieldTransform);
@@ -235,10 +238,13 @@ public static class SceneBuilders
         area.AddComponent<MeshRenderer>();
         ThrowArea throwArea = area.AddComponent<ThrowArea>();
         throwArea.playingFieldHalf = half;
-        throwArea.p0 = child("P0", area.transform, new Vector3(-3.5f, 0, -1));
+        // The front edge (P1, P2) is the base line. The area reaches back by a field half's length
+        // and a metre, so when it moves up to a field kubb near the middle line it still holds the
+        // player walking up from the waiting spot.
+        throwArea.p0 = child("P0", area.transform, new Vector3(-3.5f, 0, -4));
         throwArea.p1 = child("P1", area.transform, new Vector3(-3.5f, 0, 1));
         throwArea.p2 = child("P2", area.transform, new Vector3(3.5f, 0, 1));
-        throwArea.p3 = child("P3", area.transform, new Vector3(3.5f, 0, -1));
+        throwArea.p3 = child("P3", area.transform, new Vector3(3.5f, 0, -4));
         foreach (GameObject corner in new GameObject[] { throwArea.p0, throwArea.p1, throwArea.p2, throwArea.p3 })
         {
             visual(corner, Color.red);
@@ -321,7 +327,6 @@ public static class SceneBuilders
         player.bodyTransform = body.transform;
         player.headTransform = head.transform;
         player.handTransform = hand.transform;
-        player.playerCamera = head.AddComponent<Camera>();
         ComputerPlayerSkillController skill = body.AddComponent<ComputerPlayerSkillController>();
         skill.playingField = field;
         skill.timePerShotSkillLevelCurve = AnimationCurve.Linear(0, 1, 1, 0);

@@ -726,16 +726,16 @@ public class PlayingField : MonoBehaviour {
 
     public void setPhysicsSimulationEnabled(bool enabled)
     {
-        // On desktop VR physics is never toggled and keeps running.
-        if (PlatformUtil.getInstance().isComputerVR()) return;
-
-        Physics.autoSimulation = enabled;
         if (enabled)
         {
             // Restarting the movement clock stops the half-second "still" check from passing
             // before the new simulation has moved anything.
             resetLastTimeAnythingMoving();
         }   
+        // On desktop VR physics is never toggled and keeps running.
+        if (PlatformUtil.getInstance().isComputerVR()) return;
+
+        Physics.autoSimulation = enabled;
     }
 
     // ---------------------- DETECT ANYTHING MOVING -------------------------------------------

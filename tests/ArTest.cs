@@ -94,4 +94,28 @@ public class ArTest : GameTest
         Assert.True(Vector3.Angle(Quaternion.Euler(15, 0, 0) * Vector3.up, playingField.transform.up) < 0.1f, playingField.transform.up.ToString());
         assertNoErrors();
     }
+
+    [Fact]
+    public void lightEstimateColoursTheAmbientAndTheArLight()
+    {
+        startAr("OnTable", 20);
+        Light arLight = Object.FindObjectsOfType<ARLightController>()[0].arLight.GetComponent<Light>();
+        foreach (Color estimate in new Color[] { new Color(0.8f, 0.6f, 0.4f), new Color(0.2f, 0.3f, 0.9f) })
+        {
+            type("arlight " + estimate.r + " " + estimate.g + " " + estimate.b);
+            Assert.Equal(estimate, RenderSettings.ambientLight);
+            Assert.Equal(estimate, arLight.color);
+        }
+    }
+
+    [Fact]
+    public void deviceOrientationTurnsTheHudAndFaceUpKeepsTheTurn()
+    {
+        startAr("OnTable", 20);
+        Transform hud = HUDDisplay.getInstance().transform;
+        type("orientation LandscapeRight", "wait 0.3");
+        Assert.Equal(180, hud.rotation.eulerAngles.z, 2);
+        type("orientation FaceUp", "wait 0.3");
+        Assert.Equal(180, hud.rotation.eulerAngles.z, 2);
+    }
 }

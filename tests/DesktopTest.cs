@@ -40,15 +40,29 @@ public class DesktopTest : GameTest
         start("desktop");
         type("key Space");
         Assert.True(waitFor(() => playingField.getPlayerA().getPlayerMovementStateMachine().getState() is HumanNonVrPlayerMovementStandingState, 10));
-        type("hold S");
+        type("hold W");
         Assert.True(waitFor(() => playerState(playingField.getPlayerA()) == "HumanPlayerOutStickThrowState", 3));
-        type("release S");
+        type("release W");
         Assert.True(printed("You left the throw area."));
         Assert.Equal(new Vector3(1.5f, 0, -5), playingField.getSticks()[0].getPosition());
-        type("hold W");
+        type("hold S");
         Assert.True(waitFor(() => playerState(playingField.getPlayerA()) == "HumanPlayerBeforeStickThrowState", 3));
-        type("release W");
+        type("release S");
         Assert.True(printed("You are back in the throw area."));
+        assertNoErrors();
+    }
+
+    [Fact]
+    public void walkUpToFieldKubbsInTheOwnHalfStaysInTheMovedThrowArea()
+    {
+        start("desktop");
+        type("key Space");
+        AbstractPlayer human = playingField.getPlayerA();
+        Assert.True(playHumanUntil(() => playerState(human) == "HumanPlayerBeforeStickThrowState" && playingField.hasFieldKubbsStandingInOwnHalf(human), 300, false, false));
+        float from = human.getBodyTransform().position.z;
+        Assert.True(waitFor(() => human.getBodyTransform().position.z - from > 1
+            && human.getPlayerMovementStateMachine().getState() is HumanNonVrPlayerMovementStandingState, 10));
+        Assert.False(printed("You left the throw area."));
         assertNoErrors();
     }
 }

@@ -14,11 +14,11 @@ public class ThirdPersonTest : GameTest
         Assert.True(waitFor(() => playingField.getPlayerA().getPlayerMovementStateMachine().getState() is HumanNonVrPlayerMovementStandingState, 10));
         Assert.True(Vector3.Distance(playingField.getPlayerA().getHandTransform().position, held.getPosition()) < 0.05f);
 
-        type("hold S");
+        type("hold W");
         Assert.True(waitFor(() => playerState(playingField.getPlayerA()) == "HumanThirdPersonPlayerOutStickThrowState", 5));
-        type("release S", "hold W");
+        type("release W", "hold S");
         Assert.True(waitFor(() => playerState(playingField.getPlayerA()) == "HumanThirdPersonPlayerBeforeStickThrowState", 5));
-        type("release W");
+        type("release S");
 
         Assert.True(playHumanUntil(() => held.getState() == Stick.StickState.Thrown && !playingField.isAnythingMovingInLastHalfSecond(), 20, false, false));
         Assert.True(held.getPosition().z > 3 && held.getPosition().y < 0.05f);

@@ -31,13 +31,33 @@ public class VrTest : GameTest
         Assert.True(stick.GetComponent<Rigidbody>().velocity.magnitude < 0.01f);
         Assert.Equal(3, InputDevices.hapticImpulses.Count);
 
-        for (int i = 0; i < 2; i++)
-        {
-            type("grip on", "hand 0.2 1.3 0.2", Swing, "grip off");
-            Assert.True(waitFor(() => playerState(vr) != "HumanVrPlayerAfterStickThrowState", 6));
-        }
+        type("grip on", "hand 0.2 1.3 0.2", Swing, "grip off");
+        Assert.True(waitFor(() => playerState(vr) != "HumanVrPlayerAfterStickThrowState", 6));
+        // The last baton of the turn lands before the turn ends.
+        Stick last = playingField.getSticksWithState(Stick.StickState.NotThrown)[0];
+        type("grip on", "hand 0.2 1.3 0.2", Swing, "grip off");
+        Assert.True(waitFor(() => gameState != "GameThrowSticksFirstRoundState" || last.getPosition().z > 0 && last.getPosition().y < 0.1f, 3));
+        Assert.Equal("GameThrowSticksFirstRoundState", gameState);
         Assert.True(waitFor(() => gameState == "GameStatePlaceFieldKubbFirstTry", 6));
         Assert.Same(playingField.getPlayerB(), playingField.getGameStateMachine().getState().getActivePlayer());
+        assertNoErrors();
+    }
+
+    [Fact]
+    public void headsetStepsOutOfTheThrowAreaAndBack()
+    {
+        start("vr");
+        type("key Space");
+        Stick stick = playingField.getSticksWithState(Stick.StickState.NotThrown)[0];
+        // One metre forward is over the base line.
+        type("grip on", "hand 0.2 1.3 0.2", "head 0 1.7 1");
+        Assert.True(printed("You left the throw area. Go back to throw."));
+        Assert.True(stick.getPosition().y < 0.1f);
+        type("head 0 1.7 0");
+        Assert.True(printed("You are back in the throw area."));
+        type(Swing, "grip off");
+        Assert.Equal(Stick.StickState.Thrown, stick.getState());
+        Assert.True(waitFor(() => stick.getPosition().z > 0 && stick.getPosition().y < 0.1f, 3));
         assertNoErrors();
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's XR input (the engine cannot be had here): no headset or
-// controllers; the host sets whether XR is on and each device's feature values, and haptic pulses
-// are recorded and printed.
+// controllers; the host sets whether XR is on and each device's feature values (the headset's
+// position moves the cameras, see Camera), and haptic pulses are recorded and printed.
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -13,6 +13,7 @@ namespace UnityEngine.XR
 
     public enum XRNode
     {
+        Head = 3,
         RightHand = 5
     }
 
