@@ -102,10 +102,11 @@ public class ArTest : GameTest
         Light arLight = Object.FindObjectsOfType<ARLightController>()[0].arLight.GetComponent<Light>();
         foreach (Color estimate in new Color[] { new Color(0.8f, 0.6f, 0.4f), new Color(0.2f, 0.3f, 0.9f) })
         {
-            type("arlight " + estimate.r + " " + estimate.g + " " + estimate.b);
+            type(System.FormattableString.Invariant($"arlight {estimate.r} {estimate.g} {estimate.b}"));
             Assert.Equal(estimate, RenderSettings.ambientLight);
             Assert.Equal(estimate, arLight.color);
         }
+        assertNoErrors();
     }
 
     [Fact]
@@ -117,5 +118,6 @@ public class ArTest : GameTest
         Assert.Equal(180, hud.rotation.eulerAngles.z, 2);
         type("orientation FaceUp", "wait 0.3");
         Assert.Equal(180, hud.rotation.eulerAngles.z, 2);
+        assertNoErrors();
     }
 }
