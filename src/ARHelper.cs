@@ -18,8 +18,8 @@ public class ARHelper : MonoBehaviour {
     void Start () {
         instance = this;
 
-        // Seeded from the current status so that a notice is flashed only on a real change.
-        hasTracking = Session.Status == SessionStatus.Tracking;
+        // Tracking counts as had until it is lost, so a notice is flashed only on a real change.
+        hasTracking = true;
 
         if (PlatformUtil.getInstance().isAndroidAR()) {
             transform.GetChild(0).gameObject.SetActive(true); // AR Core Root
@@ -66,9 +66,8 @@ public class ARHelper : MonoBehaviour {
 	}
 		
 	public Quaternion getSmoothCameraRotation(){
-		// Lerp clamps t to 1, so from one second of game time on this returns the camera rotation
-		// unchanged. At Time.time 0.5 it moves halfway.
-		smoothedCameraRotation = Quaternion.Lerp(smoothedCameraRotation, FirstPersonCamera.transform.rotation, Time.time * 1f);
+		// Each frame moves the frame time's share of the way to the camera rotation.
+		smoothedCameraRotation = Quaternion.Lerp(smoothedCameraRotation, FirstPersonCamera.transform.rotation, Time.deltaTime * 1f);
 		return smoothedCameraRotation;
 	}
 

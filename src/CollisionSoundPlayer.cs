@@ -51,9 +51,9 @@ public class CollisionSoundPlayer : MonoBehaviour {
                 // scaleMaxSpeed 6 gives volume 0.5, and from 6 upward the volume is 1.
                 Vector3 relativeVelocity = GetComponent<Rigidbody>().velocity - col.gameObject.GetComponent<Rigidbody>().velocity;
                 float volumeScale = Mathf.Clamp01(relativeVelocity.magnitude / collisionAudioClip.scaleMaxSpeed);
-                // The volume persists, so a later clip with scaleMaxSpeed 0 plays at the last
-                // volume set here.
                 audioSource.volume = volumeScale;
+            } else {
+                audioSource.volume = 1;
             }
             
             audioSource.Play();

@@ -38,9 +38,8 @@ public class ComputerPlayerAfterKubbThrowState : ComputerPlayerAbstractThrowStat
             moveObjectByHand(currentKubb.gameObject);
         }
 
-        // isKubbShot is not checked here, so the kubb is thrown again on every frame while the
-        // animation still reports the release frame.
-        if (getPlayer().getAnimationController().hasAnimationReachedReleaseFrame()) {
+        // Thrown once, even while the animation still reports the release frame.
+        if (!isKubbShot && getPlayer().getAnimationController().hasAnimationReachedReleaseFrame()) {
             throwKubb(currentKubb);
             isKubbShot = true;
         }
@@ -67,14 +66,17 @@ public class ComputerPlayerAfterKubbThrowState : ComputerPlayerAbstractThrowStat
         ComputerPlayerSkillController playerSkillController = getPlayer().GetComponent<ComputerPlayerSkillController>();
         float shotSuccessRatio = playerSkillController.calculateKubbPlacementSuccessRatio();
 
-        // Both branches scale the maximum error by the success ratio, so a better placer gets a
-        // smaller upper bound for misses and hits alike.
+        // Both branches scale the maximum error by the inverted success ratio, so a better placer
+        // gets a smaller upper bound for misses and hits alike, kept between the minimum and maximum.
+        float invertedShotSuccessRatio = 1 - shotSuccessRatio;
         if (isRandomMiss(shotSuccessRatio)) {
             kubbTarget += getRandomDelta(getPlayer().kubbPlacementRandomMissDeltaMin, 
-                getPlayer().kubbPlacementRandomMissDeltaMax * shotSuccessRatio);
+                Mathf.Clamp(getPlayer().kubbPlacementRandomMissDeltaMax * invertedShotSuccessRatio,
+                    getPlayer().kubbPlacementRandomMissDeltaMin, getPlayer().kubbPlacementRandomMissDeltaMax));
         } else {
             kubbTarget += getRandomDelta(getPlayer().kubbPlacementRandomHitDeltaMin, 
-                getPlayer().kubbPlacementRandomHitDeltaMax * shotSuccessRatio);
+                Mathf.Clamp(getPlayer().kubbPlacementRandomHitDeltaMax * invertedShotSuccessRatio,
+                    getPlayer().kubbPlacementRandomHitDeltaMin, getPlayer().kubbPlacementRandomHitDeltaMax));
         }
         
         // The vertical speed ratio is picked by throw distance between 4 and 8 units, mapped to

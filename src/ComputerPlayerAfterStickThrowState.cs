@@ -52,8 +52,8 @@ public class ComputerPlayerAfterStickThrowState : ComputerPlayerAbstractThrowSta
             moveObjectByHand(currentStick.gameObject);
         }
         
-        // As with the kubb, this is not guarded by isStickShot.
-        if ((getPlayer().getAnimationController().hasAnimationReachedReleaseFrame())) {
+        // As with the kubb, the baton is thrown once.
+        if (!isStickShot && (getPlayer().getAnimationController().hasAnimationReachedReleaseFrame())) {
             throwStick(currentStick);
             isStickShot = true;
         }

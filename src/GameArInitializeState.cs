@@ -18,7 +18,7 @@ public class GameArInitializeState : GameAbstractState {
     }
     
     public GameArInitializeState(GameStateMachine gameStateMachine) : base(gameStateMachine) {
-        // The screen stays awake while surfaces are scanned. Losing tracking resets the timeout to
+        // The screen stays awake while surfaces are scanned. While tracking is lost the timeout is
         // 15 seconds.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         getAllEnvironment();
@@ -52,6 +52,7 @@ public class GameArInitializeState : GameAbstractState {
         if (waitForTwoFixedUpdates) {
             if (fixedUpdateCounter > 1) {
                 exit();
+                return;
             }
             else {
                 return;
@@ -62,6 +63,7 @@ public class GameArInitializeState : GameAbstractState {
             Screen.sleepTimeout = 15;
             return;
         }
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         
         // Get planes found in the last frame.
         Session.GetTrackables<TrackedPlane>(m_NewPlanes, TrackableQueryFilter.New);

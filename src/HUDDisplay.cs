@@ -15,6 +15,7 @@ public class HUDDisplay: MonoBehaviour
 	public ShowIconsController kubbsToShootDisplay;
 	public PlayingField playingField;
 	private static HUDDisplay instance;
+	private Coroutine mainTextFlash;
 
 	/// <summary>
 	/// Every text starts hidden. The scoreboard username text and input are not hidden here.
@@ -127,9 +128,12 @@ public class HUDDisplay: MonoBehaviour
 
 	public void flashMainText(string newText, float seconds)
 	{
-		// Each call starts its own coroutine. When flashes overlap, the earlier one's timer can
-		// hide the newer text early.
-		StartCoroutine(mainTextCoroutine(newText, seconds));
+		// A newer flash stops the earlier one's timer, so that cannot hide the newer text early.
+		if (mainTextFlash != null)
+		{
+			StopCoroutine(mainTextFlash);
+		}
+		mainTextFlash = StartCoroutine(mainTextCoroutine(newText, seconds));
 	}
 
 	IEnumerator mainTextCoroutine(string newText, float seconds)

@@ -12,10 +12,13 @@ public class HumanPlayerOutKubbThrowState : HumanPlayerAbstractState
 
     public HumanPlayerOutKubbThrowState(PlayerStateMachine playerStateMachine, Kubb currentKubb) : base(playerStateMachine)
     {
-        // Dereferenced here, so entering without a held block throws.
-        currentKubb.layAtPreviousRaisePositionAndRotation();
-        // Kinematic is turned off, so the returned block rests under physics.
-        currentKubb.setKinematic(false);
+        // Entering without a held block puts nothing back.
+        if (currentKubb != null)
+        {
+            currentKubb.layAtPreviousRaisePositionAndRotation();
+            // Kinematic is turned off, so the returned block rests under physics.
+            currentKubb.setKinematic(false);
+        }
         getPlayingField().getOwnFieldHalf(this.playerStateMachine.getPlayer()).getThrowArea().showBorder(true);
         HUDDisplay.getInstance().flashMainText(I18n.getMessage("left.throw.area"));
         showTargetLine(false);

@@ -10,9 +10,12 @@ public class HumanPlayerOutStickThrowState : HumanPlayerAbstractState
 
     public HumanPlayerOutStickThrowState(PlayerStateMachine playerStateMachine, Stick currentStick) : base(playerStateMachine)
     {
-        // A null stick, passed when none was held, throws here.
-        currentStick.layAtPreviousRaisePositionAndRotation();
-        currentStick.setKinematic(false);
+        // A null stick is passed when none was held; then nothing is put back.
+        if (currentStick != null)
+        {
+            currentStick.layAtPreviousRaisePositionAndRotation();
+            currentStick.setKinematic(false);
+        }
         getPlayingField().getOwnFieldHalf(this.playerStateMachine.getPlayer()).getThrowArea().showBorder(true);
         HUDDisplay.getInstance().flashMainText(I18n.getMessage("left.throw.area"));
         showTargetLine(false);

@@ -13,11 +13,14 @@ public class HumanThirdPersonPlayerOutKubbThrowState : HumanThirdPersonPlayerAbs
 
     public HumanThirdPersonPlayerOutKubbThrowState(PlayerStateMachine playerStateMachine, Kubb currentKubb) : base(playerStateMachine)
     {
-        // If currentKubb is null because no kubb was left, this line throws.
-        currentKubb.layAtPreviousRaisePositionAndRotation();
-        // The kubb is returned to physics after being laid back, since it was kinematic while
-        // held.
-        currentKubb.setKinematic(false);
+        // currentKubb is null when no kubb was left; then nothing is put back.
+        if (currentKubb != null)
+        {
+            currentKubb.layAtPreviousRaisePositionAndRotation();
+            // The kubb is returned to physics after being laid back, since it was kinematic while
+            // held.
+            currentKubb.setKinematic(false);
+        }
 
         getPlayingField().getOwnFieldHalf(this.playerStateMachine.getPlayer()).getThrowArea().showBorder(true);
         HUDDisplay.getInstance().flashMainText(I18n.getMessage("left.throw.area"));

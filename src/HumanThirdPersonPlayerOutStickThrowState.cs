@@ -13,9 +13,13 @@ public class HumanThirdPersonPlayerOutStickThrowState : HumanThirdPersonPlayerAb
 
     public HumanThirdPersonPlayerOutStickThrowState(PlayerStateMachine playerStateMachine, Stick currentStick) : base(playerStateMachine)
     {
-        // The baton goes back to where it was raised and is then handed back to physics.
-        currentStick.layAtPreviousRaisePositionAndRotation();
-        currentStick.setKinematic(false);
+        // The baton goes back to where it was raised and is then handed back to physics; with
+        // none left there is none held.
+        if (currentStick != null)
+        {
+            currentStick.layAtPreviousRaisePositionAndRotation();
+            currentStick.setKinematic(false);
+        }
 
         getPlayingField().getOwnFieldHalf(this.playerStateMachine.getPlayer()).getThrowArea().showBorder(true);
         HUDDisplay.getInstance().flashMainText(I18n.getMessage("left.throw.area"));

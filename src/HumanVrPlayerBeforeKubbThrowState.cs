@@ -37,11 +37,11 @@ public class HumanVrPlayerBeforeKubbThrowState : HumanVrPlayerAbstractThrowState
         base.update();
         if (currentKubb != null) moveKubbByTouch();
 
-        // A release and leaving the area can both switch state in the same frame; the area check
-        // runs second.
+        // A release throws the kubb, and the area is then not checked in the same frame.
         if (currentKubb != null && wasTriggerOrGripButtonReleased())
         {
             playerStateMachine.changeState(new HumanVrPlayerAfterKubbThrowState(playerStateMachine, currentKubb));
+            return;
         }
 
         if (!getPlayingField().getOwnFieldHalf(playerStateMachine.getPlayer()).isPlayerInThrowArea())

@@ -11,11 +11,14 @@ public class HumanVrPlayerOutKubbThrowState : HumanVrPlayerAbstractThrowState
 
     public HumanVrPlayerOutKubbThrowState(PlayerStateMachine playerStateMachine, Kubb currentKubb) : base(playerStateMachine)
     {
-        // The hinge is removed first, so the hand no longer pulls the returned kubb.
-        removeHingeJoint(currentKubb.gameObject);
-        // Dereferenced here, so entering without a held kubb throws.
-        currentKubb.layAtPreviousRaisePositionAndRotation();
-        currentKubb.setKinematic(false);
+        // The hinge is removed first, so the hand no longer pulls the returned kubb. Entering
+        // without a held kubb puts nothing back.
+        if (currentKubb != null)
+        {
+            removeHingeJoint(currentKubb.gameObject);
+            currentKubb.layAtPreviousRaisePositionAndRotation();
+            currentKubb.setKinematic(false);
+        }
         getPlayingField().getOwnFieldHalf(this.playerStateMachine.getPlayer()).getThrowArea().showBorder(true);
         HUDDisplay.getInstance().flashMainText(I18n.getMessage("left.throw.area"));
     }

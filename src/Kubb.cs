@@ -230,10 +230,8 @@ public class Kubb : PhysicsObject {
 
 	public void changeColorTo(Color color) {
 		Renderer renderer = transform.GetChild(0).GetComponent<Renderer>();
-		// Copies the material so only this kubb changes. Every call makes a new copy.
-		Material material = new Material (renderer.sharedMaterial);
-		material.color = color;
-		renderer.sharedMaterial = material;
+		// The material is copied on the first change only, so only this kubb changes.
+		renderer.material.color = color;
 	}
 
 	public void changeColorToRed() {

@@ -26,4 +26,26 @@ public class ThirdPersonTest : GameTest
         Assert.True(playingField.getKubbsWithState(Kubb.KubbState.FieldNotPlaced).Count > 0);
         assertNoErrors();
     }
+
+    [Fact]
+    public void steppingOutWithNoBatonLeftShowsTheAreaLeft()
+    {
+        start("desktop", "--third-person");
+        type("key Space");
+        AbstractPlayer human = playingField.getPlayerA();
+        // Two batons land clear of the pieces, the last one knocks the king over too early.
+        for (int left = 3; left > 0; left--)
+        {
+            Assert.True(waitFor(() => playerState(human) == "HumanThirdPersonPlayerBeforeStickThrowState"
+                && playingField.getSticksWithState(Stick.StickState.NotThrown).Count == left, 20));
+            throwAt(left > 1 ? new Vector3(2, 0, 1.5f) : playingField.getKing().getPosition(), 0.75f, false);
+        }
+        // While the mistake shows, the player is back aiming with no baton and steps back out.
+        Assert.True(waitFor(() => gameState == "GameStateKingFallen" && playerState(human) == "HumanThirdPersonPlayerBeforeStickThrowState", 10));
+        type("hold S");
+        Assert.True(waitFor(() => playerState(human) == "HumanThirdPersonPlayerOutStickThrowState", 2));
+        type("release S");
+        Assert.True(printed("You left the throw area."));
+        assertNoErrors();
+    }
 }

@@ -105,6 +105,11 @@ namespace UnityEngine
             return coroutine;
         }
 
+        public void StopCoroutine(Coroutine coroutine)
+        {
+            coroutine.done = true;
+        }
+
         internal override void afterCopy()
         {
             started = false;
