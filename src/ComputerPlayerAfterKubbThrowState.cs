@@ -67,7 +67,7 @@ public class ComputerPlayerAfterKubbThrowState : ComputerPlayerAbstractThrowStat
         float shotSuccessRatio = playerSkillController.calculateKubbPlacementSuccessRatio();
 
         // Both branches scale the maximum error by the inverted success ratio, so a better placer
-        // gets a smaller upper bound for misses and hits alike, kept between the minimum and maximum.
+        // gets a smaller upper bound for misses and hits alike, kept between minimum and maximum.
         float invertedShotSuccessRatio = 1 - shotSuccessRatio;
         if (isRandomMiss(shotSuccessRatio)) {
             kubbTarget += getRandomDelta(getPlayer().kubbPlacementRandomMissDeltaMin, 
