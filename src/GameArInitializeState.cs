@@ -52,11 +52,8 @@ public class GameArInitializeState : GameAbstractState {
         if (waitForTwoFixedUpdates) {
             if (fixedUpdateCounter > 1) {
                 exit();
-                return;
             }
-            else {
-                return;
-            }
+            return;
         }
         
         if (Session.Status != SessionStatus.Tracking) {
