@@ -13,9 +13,9 @@ public abstract class AbstractPlayer: MonoBehaviour
 
 	public abstract void setHeadTransform(Transform headTransform);
 	public abstract Transform getHeadTransform();
-	public abstract void setHandTransform(Transform headTransform);
+	public abstract void setHandTransform(Transform handTransform);
 	public abstract Transform getHandTransform();
-	public abstract void setBodyTransform(Transform headTransform);
+	public abstract void setBodyTransform(Transform bodyTransform);
 	public abstract Transform getBodyTransform();
 	public abstract Transform getTrackingSpaceTransform();
 	public abstract bool isHumanPlayer();

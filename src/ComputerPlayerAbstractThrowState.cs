@@ -37,9 +37,8 @@ public abstract class ComputerPlayerAbstractThrowState : ComputerPlayerAbstractS
     /// With a success ratio of 0.8 this returns true with chance 0.2, assuming isRandomChance
     /// returns true with the given probability.
     /// </summary>
-    protected bool isRandomMiss(float randomMissChance) {
-        bool isMiss = MathUtils.isRandomChance(1 - randomMissChance);
-        return isMiss;
+    protected bool isRandomMiss(float shotSuccessRatio) {
+        return MathUtils.isRandomChance(1 - shotSuccessRatio);
     }
 
     /// <summary>

@@ -141,9 +141,9 @@ public class ComputerPlayerAfterStickThrowState : ComputerPlayerAbstractThrowSta
         // Spin should finish 0.1 s before landing; a flight shorter than that gives a zero or
         // negative time.
         float rotationTime = flightTime - TIME_TO_FINISH_ROTATION_BEFORE_HIT;
-        Vector3 currentRotation = currentStick.transform.forward;
+        Vector3 currentStickDirection = currentStick.transform.forward;
         Vector3 stickAngularVelocity = 
-            horizontalProjectionRight * TrajectoryCalculator.calcAngularVelocity(currentRotation,
+            horizontalProjectionRight * TrajectoryCalculator.calcAngularVelocity(currentStickDirection,
                 TOTAL_ROTATION_STICK_THROW, rotationTime);
         throwObject(currentStick.gameObject, stickVelocity, stickAngularVelocity);
         currentStick.setState(Stick.StickState.Thrown);

@@ -96,10 +96,10 @@ public class GameStateKingFallen : GameAbstractState {
         
         // This collects every kubb the thrower still had to knock down: field kubbs, misplaced
         // kubbs and base kubbs.
-        List<Kubb> baseKubbsNotShot = new List<Kubb>();
-        baseKubbsNotShot.AddRange(gameStateMachine.getPlayingField().getUprightFieldKubbsInOtherHalf(activePlayer));
-        baseKubbsNotShot.AddRange(gameStateMachine.getPlayingField().getMisplacedFieldKubbsInOtherHalf(activePlayer));
-        baseKubbsNotShot.AddRange(gameStateMachine.getPlayingField().getUprightBasekubbsInOtherHalf(activePlayer));
+        List<Kubb> kubbsNotShot = new List<Kubb>();
+        kubbsNotShot.AddRange(gameStateMachine.getPlayingField().getUprightFieldKubbsInOtherHalf(activePlayer));
+        kubbsNotShot.AddRange(gameStateMachine.getPlayingField().getMisplacedFieldKubbsInOtherHalf(activePlayer));
+        kubbsNotShot.AddRange(gameStateMachine.getPlayingField().getUprightBasekubbsInOtherHalf(activePlayer));
 
         if (fieldKubbsNeedToBeShot && baseKubbsNeedToBeShot) {
             HUDDisplay.getInstance().flashMainText(I18n.getMessage("shoot.field.kubbs.and.base.kubbs.first"));
@@ -112,7 +112,7 @@ public class GameStateKingFallen : GameAbstractState {
             HUDDisplay.getInstance().flashMainText(I18n.getMessage("shoot.base.kubbs.first"));
         }
         
-        markMissingKubbs(baseKubbsNotShot);
+        markMissingKubbs(kubbsNotShot);
         waitTimer.start();
     }
 

@@ -13,10 +13,10 @@ public class GameStateRaiseKubb: GameAbstractState
 		inactivePlayer.changeToWaitingState();
 		// Statistics count the kubbs placed in the field before the raise loop runs.
 		gameStateMachine.getPlayingField().getGameStatistics().addKubbPlacedInField(activePlayer, gameStateMachine.getPlayingField().getKubbsWithState(Kubb.KubbState.FieldPlaced).Count);
-		foreach (var kubbsPlacedInField in gameStateMachine.getPlayingField().getKubbsWithState(Kubb.KubbState.FieldPlaced)) {
-			kubbsPlacedInField.raiseAtCurrentPlace();
+		foreach (var kubbPlacedInField in gameStateMachine.getPlayingField().getKubbsWithState(Kubb.KubbState.FieldPlaced)) {
+			kubbPlacedInField.raiseAtCurrentPlace();
 			// Raised kubbs now belong to the field half of the other player.
-			kubbsPlacedInField.setCurrentPlayingfieldHalf(gameStateMachine.getPlayingField().getOtherFieldHalf(activePlayer));
+			kubbPlacedInField.setCurrentPlayingfieldHalf(gameStateMachine.getPlayingField().getOtherFieldHalf(activePlayer));
 		}
 
 		gameStateMachine.changeState(new GameThrowSticksState(gameStateMachine));

@@ -58,7 +58,7 @@ public class HumanPlayerAfterKubbThrowState : HumanPlayerAbstractThrowState
 
         // The vertical share of the launch speed depends on the distance to the target, limited to
         // 0.5 at 4 units or less and 0.7 at 8 units or more.
-        float aggressionMultiplier = TrajectoryCalculator.calcVerticalSpeedRatio(
+        float verticalSpeedRatio = TrajectoryCalculator.calcVerticalSpeedRatio(
             currentKubbPosition, throwTarget,
             KUBB_SHOOT_IN_FRONT_OF_TARGET_FACTOR,
             KUBB_MIN_VERTICAL_SPEED_DISTANCE,
@@ -67,7 +67,7 @@ public class HumanPlayerAfterKubbThrowState : HumanPlayerAbstractThrowState
             KUBB_MAX_VERTICAL_SPEED_RATIO);
 
         Vector3 throwSpeed = TrajectoryCalculator.calcPerfectTrajectoryAutoVy(
-            currentKubbPosition, throwTarget, aggressionMultiplier,
+            currentKubbPosition, throwTarget, verticalSpeedRatio,
             KUBB_SHOOT_IN_FRONT_OF_TARGET_FACTOR);
 
         // Spins the block about its own forward axis at a fixed rate.

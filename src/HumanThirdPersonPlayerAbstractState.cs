@@ -49,53 +49,52 @@ public abstract class HumanThirdPersonPlayerAbstractState : PlayerAbstractState
         playerStateMachine.changeState(new HumanThirdPersonPlayerInitialState(playerStateMachine));
     }
 
-    private HumanAbstractPlayer getHumanHumanNonVrPlayer()
+    private HumanAbstractPlayer getHumanNonVrPlayer()
     {
         return (HumanAbstractPlayer) playerStateMachine.getPlayer();
     }
 
     protected void OnCannotShoot()
     {
-        getHumanHumanNonVrPlayer().OnCannotShoot();
+        getHumanNonVrPlayer().OnCannotShoot();
     }
 
     protected void OnReadyToShoot()
     {
-        getHumanHumanNonVrPlayer().OnReadyToShoot();
+        getHumanNonVrPlayer().OnReadyToShoot();
     }
 
     protected void showTargetLine(bool show)
     {
-        getHumanHumanNonVrPlayer().targetLine.SetActive(show);
+        getHumanNonVrPlayer().targetLine.SetActive(show);
     }
 
     protected void showTargetCircle(bool show)
     {
-        getHumanHumanNonVrPlayer().targetCircle.SetActive(show);
+        getHumanNonVrPlayer().targetCircle.SetActive(show);
     }
 
     protected void drawTargetLine()
     {
         Ray3 shootingRay = getShootingRay();
-        getHumanHumanNonVrPlayer().targetLine.transform.position = shootingRay.getOrigin();
-        getHumanHumanNonVrPlayer().targetLine.transform.rotation = Quaternion.LookRotation(shootingRay.getDirection());
+        getHumanNonVrPlayer().targetLine.transform.position = shootingRay.getOrigin();
+        getHumanNonVrPlayer().targetLine.transform.rotation = Quaternion.LookRotation(shootingRay.getDirection());
     }
 
     protected void drawTargetCircle(float throwingDistance)
     {
         Vector3 shootingTargetPosition = getShootingTargetPosition(throwingDistance);
-        getHumanHumanNonVrPlayer().targetCircle.transform.position = shootingTargetPosition;
+        getHumanNonVrPlayer().targetCircle.transform.position = shootingTargetPosition;
     }
 
     /// <summary>
-    /// The local is named for the hand but holds the head transform; its position and forward are
-    /// flattened onto the floor.
+    /// The head's position and forward are flattened onto the floor.
     /// </summary>
     protected Ray3 getShootingRay()
     {
-        Transform handTransform = playerStateMachine.getPlayer().getHeadTransform();
-        Vector3 positionOnFloor = getPlayingField().getPositionOnFloor(handTransform.position);
-        Vector3 vectorOnFloor = getPlayingField().getVectorOnFloor(handTransform.forward).normalized;
+        Transform headTransform = playerStateMachine.getPlayer().getHeadTransform();
+        Vector3 positionOnFloor = getPlayingField().getPositionOnFloor(headTransform.position);
+        Vector3 vectorOnFloor = getPlayingField().getVectorOnFloor(headTransform.forward).normalized;
         return new Ray3(positionOnFloor, vectorOnFloor);
     }
 
@@ -111,7 +110,7 @@ public abstract class HumanThirdPersonPlayerAbstractState : PlayerAbstractState
     /// </summary>
     protected float calulateThrowingDistance(float percentage, float minDistance, float maxDistance)
     {
-        return maxDistance * getHumanHumanNonVrPlayer().getThrowTargetDistance(percentage) + minDistance;
+        return maxDistance * getHumanNonVrPlayer().getThrowTargetDistance(percentage) + minDistance;
     }
 
 }

@@ -103,7 +103,7 @@ public class HumanThirdPersonPlayerAfterStickThrowState : HumanThirdPersonPlayer
 
         // The cross product with up gives a horizontal axis perpendicular to the flight, so the
         // baton spins end over end.
-        Vector3 horizontalVelocityDirection = Vector3.Cross(launchVelocity.normalized, Vector3.up);
+        Vector3 rotationAxis = Vector3.Cross(launchVelocity.normalized, Vector3.up);
 
         // If the flight lasts less than 0.1 s this value is zero or negative.
         float angularVelocityTime = flightTime - TIME_TO_FINISH_ROTATION_BEFORE_HIT;
@@ -115,7 +115,7 @@ public class HumanThirdPersonPlayerAfterStickThrowState : HumanThirdPersonPlayer
         // The current direction is read after the baton has been turned toward the target, so the
         // angular velocity starts from the aimed orientation.
         Vector3 currentDirection = currentStick.getRotation() * Vector3.forward;
-        Vector3 angularVelocity = horizontalVelocityDirection * TrajectoryCalculator.calcAngularVelocity(currentDirection, TOTAL_ROTATION_DURING_FLIGHT, angularVelocityTime);
+        Vector3 angularVelocity = rotationAxis * TrajectoryCalculator.calcAngularVelocity(currentDirection, TOTAL_ROTATION_DURING_FLIGHT, angularVelocityTime);
 
         throwObject(currentStick.gameObject, angularVelocity, launchVelocity);
 

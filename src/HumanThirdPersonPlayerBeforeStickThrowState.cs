@@ -96,8 +96,8 @@ public class HumanThirdPersonPlayerBeforeStickThrowState : HumanThirdPersonPlaye
             Vector3 foremostKubbPosition = getPlayingField().getForemostUprightFieldKubbInOwnHalf(player).getPosition();
             // The kubb is projected onto the left side line, so the area moves up to the kubb's
             // depth along the field.
-            Vector3 foremostKubbPositionProjectedOnBaseLine = MathUtils.getNearestPointOnRay(foremostKubbPosition, ownFieldHalf.getLeftSideLine());
-            ownFieldHalf.getThrowArea().moveAreaUpTo(foremostKubbPositionProjectedOnBaseLine);
+            Vector3 foremostKubbPositionProjectedOnSideLine = MathUtils.getNearestPointOnRay(foremostKubbPosition, ownFieldHalf.getLeftSideLine());
+            ownFieldHalf.getThrowArea().moveAreaUpTo(foremostKubbPositionProjectedOnSideLine);
         }
         else
         {
@@ -110,15 +110,15 @@ public class HumanThirdPersonPlayerBeforeStickThrowState : HumanThirdPersonPlaye
         AbstractPlayer player = playerStateMachine.getPlayer();
         PlayingFieldHalf ownFieldHalf = getPlayingField().getOwnFieldHalf(player);
         Vector3 foremostKubbPosition = getPlayingField().getForemostUprightFieldKubbInOwnHalf(player).getPosition();
-        Vector3 foremostKubbPositionProjectedOnBaseLine = MathUtils.getNearestPointOnRay(foremostKubbPosition, ownFieldHalf.getLeftSideLine());
+        Vector3 foremostKubbPositionProjectedOnSideLine = MathUtils.getNearestPointOnRay(foremostKubbPosition, ownFieldHalf.getLeftSideLine());
         // The ray runs parallel to the base line at the kubb's depth. The player's projection onto
         // it keeps their sideways position.
-        Ray3 shootingRay = new Ray3(foremostKubbPositionProjectedOnBaseLine, ownFieldHalf.getBaseLine().getDirection());
-        Vector3 currentPlayerPosition = 
+        Ray3 lineBehindTarget = new Ray3(foremostKubbPositionProjectedOnSideLine, ownFieldHalf.getBaseLine().getDirection());
+        Vector3 playerPositionOnLine = 
             MathUtils.getNearestPointOnRay(
                 player.getBodyTransform().position,
-                shootingRay);
-        Vector3 target = currentPlayerPosition - ownFieldHalf.getLeftSideLine().getDirection().normalized * BEHIND_LINE_SHOOTING_POSITION;
+                lineBehindTarget);
+        Vector3 target = playerPositionOnLine - ownFieldHalf.getLeftSideLine().getDirection().normalized * BEHIND_LINE_SHOOTING_POSITION;
         Vector3 lookingDirection = player.getBodyTransform().forward;
 
         // Targets within 1.5 units are skipped, so the player does not take tiny steps.

@@ -150,10 +150,10 @@ public abstract class PhysicsObject : MonoBehaviour {
 
     protected void movetoAvoidVollision(Collider col) {
         // The other collider must carry a PhysicsObject.
-        PhysicsObject kubb = col.gameObject.GetComponent<PhysicsObject>();
+        PhysicsObject collidingObject = col.gameObject.GetComponent<PhysicsObject>();
         // Points from the other object to this one. Identical positions give a zero vector, which
         // leaves only the random part.
-        Vector3 awayFromCollidingObj = (getPosition() - kubb.getPosition()).normalized;
+        Vector3 awayFromCollidingObj = (getPosition() - collidingObject.getPosition()).normalized;
         // With a 0.02 s fixed step this moves 0.05*0.02=0.001 per step.
         Vector3 awayFromCollidingObjScaled = awayFromCollidingObj * REMOVE_FROM_COLLIDING_OBJ_SPEED * Time.fixedDeltaTime;
         //note that a lay out kubb may still have residual movement and may not slide on an exact defined path
