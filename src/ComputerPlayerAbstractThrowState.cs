@@ -58,9 +58,9 @@ public abstract class ComputerPlayerAbstractThrowState : ComputerPlayerAbstractS
             getOwnFieldHalf(getPlayer());
         PlayingFieldHalf otherHalf = playerStateMachine.getGameStateMachine().getPlayingField().
             getOtherFieldHalf(getPlayer());
-        // Kubb aim point: 20% of the way from the own right middle-right corner toward the other
+        // Kubb aim point: 20% of the way from the own middle line's right corner toward the other
         // half's centre.
-        Vector3 target = Vector3.Lerp(ownHalf.getRightMiddleRightCorner(), otherHalf.getCenter(), 0.2f);
+        Vector3 target = Vector3.Lerp(ownHalf.getMiddleLineCornerRight(), otherHalf.getCenter(), 0.2f);
         return target;
     }
 

@@ -87,7 +87,7 @@ public class PlayingFieldHalf : MonoBehaviour
         return new Ray3(origin, direction);
     }
 
-    public Vector3 getRightMiddleRightCorner()
+    public Vector3 getMiddleLineCornerRight()
     {
         return middleLineCornerRight.position;
     }

@@ -47,7 +47,7 @@ public class ComputerOnlyTest : GameTest
         Assert.True(waitFor(() => playingField.getKubbsWithState(Kubb.KubbState.FieldPlaced).Count > 0, 300));
         Kubb placed = playingField.getKubbsWithState(Kubb.KubbState.FieldPlaced)[0];
         AbstractPlayer placer = playingField.getGameStateMachine().getState().getActivePlayer();
-        Vector3 aim = Vector3.Lerp(playingField.getOwnFieldHalf(placer).getRightMiddleRightCorner(), playingField.getOtherFieldHalf(placer).getCenter(), 0.2f);
+        Vector3 aim = Vector3.Lerp(playingField.getOwnFieldHalf(placer).getMiddleLineCornerRight(), playingField.getOtherFieldHalf(placer).getCenter(), 0.2f);
         Vector3 from = placed.getPosition();
         Assert.True(waitFor(() => !playingField.isAnythingMovingInLastHalfSecond(), 10));
         // The kubb may slide on along its flight, but not off the line from the hand to the aim.
