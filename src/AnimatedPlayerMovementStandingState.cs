@@ -19,9 +19,8 @@ public class AnimatedPlayerMovementStandingState : AnimatedPlayerMovementAbstrac
 
     public override void update() {
         base.update();
-        AnimatedPlayerController animatedPlayerController = getAnimationController();
         // Zero velocity each frame keeps the walk blend at idle.
-        animatedPlayerController.updateWalkingAnimationParameters(Vector3.zero);
+        getAnimationController().updateWalkingAnimationParameters(Vector3.zero);
     }
 
     public override bool isInTargetPosition() {

@@ -47,8 +47,7 @@ public class AnimatedPlayerMovementStartWalkingState : AnimatedPlayerMovementAbs
         Quaternion currentRotation = calculateRotation();
         getPlayer().getBodyTransform().position += currentVelocity * Time.deltaTime;
         getPlayer().getBodyTransform().rotation = currentRotation;        
-        AnimatedPlayerController animatedPlayerController = getAnimationController();
-        animatedPlayerController.updateWalkingAnimationParameters(currentVelocity);
+        getAnimationController().updateWalkingAnimationParameters(currentVelocity);
 
         // Hand over to the mid-walk state once the ramp has reached walking speed.
         if (speed >= WALKING_SPEED) {

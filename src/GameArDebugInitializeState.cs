@@ -33,7 +33,6 @@ public class GameArDebugInitializeState : GameArInitializeState {
     }
 
     private void disableScriptsNotWorkingInEditor() {
-        string rootArName = ARHelper.getInstance().name;
         ARHelper.getInstance().transform.GetChild(0).GetComponent<ARCoreSession>().enabled = false;
         ARHelper.getInstance().transform.GetChild(0).GetComponent<EnvironmentalLight>().enabled = false; 
         ARHelper.getInstance().FirstPersonCamera.enabled = false;

@@ -47,10 +47,9 @@ public abstract class HumanPlayerAbstractThrowState : HumanPlayerAbstractState
         Vector3 handPosition = cameraTransform.position + cameraTransform.forward * distanceHandFromHead;
         Quaternion handRotation = Quaternion.LookRotation(cameraTransform.forward, getPlayingField().transform.up);
         Vector3 rotatedOffset = handRotation * offsetPosition;
-        Quaternion rotatedDeltaRotation = offsetRotation;
 
         gameObject.transform.position = handPosition + rotatedOffset;
-        gameObject.transform.rotation = handRotation * rotatedDeltaRotation;
+        gameObject.transform.rotation = handRotation * offsetRotation;
     }
 
     protected void throwObject(GameObject gameObject, Vector3 angularVelocity, Vector3 velocity)

@@ -30,7 +30,6 @@ public class HumanPlayerOutStickThrowState : HumanPlayerAbstractState
         if (getPlayingField().getOwnFieldHalf(playerStateMachine.getPlayer()).isPlayerInThrowArea())
         {
             getPlayingField().getOwnFieldHalf(playerStateMachine.getPlayer()).getThrowArea().showBorder(false);
-            getPlayingField().getOwnFieldHalf(playerStateMachine.getPlayer()).getThrowArea().showBorder(false);
             HUDDisplay.getInstance().flashMainText(I18n.getMessage("entered.throw.area"));
             playerStateMachine.changeState(new HumanPlayerBeforeStickThrowState(playerStateMachine));
         }

@@ -39,10 +39,8 @@ public class HumanThirdPersonPlayerDuringKubbThrowState : HumanThirdPersonPlayer
         drawTargetCircle(throwingDistance);
         drawTargetLine();
 
-        Quaternion animationEndRotation = HumanThirdPersonPlayerAbstractThrowState.KUBB_OFFSET_ROTATION_AIM;
-        Quaternion animationStartRotation = HumanThirdPersonPlayerAbstractThrowState.KUBB_OFFSET_ROTATION_THROW;
         // This rotation is computed but never applied; moveObjectByHand below does not receive it.
-        Quaternion targetRotationAnimation = Quaternion.Slerp(animationEndRotation, animationStartRotation, swingTimer.getPercentageComplete());
+        Quaternion targetRotationAnimation = Quaternion.Slerp(KUBB_OFFSET_ROTATION_AIM, KUBB_OFFSET_ROTATION_THROW, swingTimer.getPercentageComplete());
 
         moveObjectByHand(currentKubb.gameObject);
 

@@ -37,7 +37,6 @@ public class HumanThirdPersonPlayerOutStickThrowState : HumanThirdPersonPlayerAb
         if (getPlayingField().getOwnFieldHalf(playerStateMachine.getPlayer()).isPlayerInThrowArea())
         {
             getPlayingField().getOwnFieldHalf(playerStateMachine.getPlayer()).getThrowArea().showBorder(false);
-            getPlayingField().getOwnFieldHalf(playerStateMachine.getPlayer()).getThrowArea().showBorder(false);
             HUDDisplay.getInstance().flashMainText(I18n.getMessage("entered.throw.area"));
             // The new aiming state moves the throw area again and may walk the player forward.
             playerStateMachine.changeState(new HumanThirdPersonPlayerBeforeStickThrowState(playerStateMachine));

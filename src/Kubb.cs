@@ -67,7 +67,7 @@ public class Kubb : PhysicsObject {
 	/// </summary>
 	void FixedUpdate() {
 		// avoids marking freshly raised kubbs as raised before they are clear of obstacles
-		if((state == KubbState.FieldRaising || state == KubbState.BaseRaising)) {
+		if(state == KubbState.FieldRaising || state == KubbState.BaseRaising) {
 			// Finishes only once the timer is up and one step passed with no kubb, king or stick
 			// overlap.
 			if (raiseTimer.isTimeUp() & !hasGameObjectCollisions) {

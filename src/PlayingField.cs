@@ -328,7 +328,7 @@ public class PlayingField : MonoBehaviour {
 
     public void setUpKing()
     {
-        king.raise(this.transform.position + Vector3.zero);
+        king.raise(this.transform.position);
         // Velocity is cleared after the raise so any leftover motion does not knock the king over
         // again.
         king.resetVelocity();
@@ -708,8 +708,7 @@ public class PlayingField : MonoBehaviour {
     // ---------------------- PHYSICS ON/OFF -----------------------------------
     public void enablePhysicsForShortTime()
     {
-        IEnumerator dissolveCoroutine = enableAndDisablePhysicsCoroutine();
-        StartCoroutine(dissolveCoroutine);
+        StartCoroutine(enableAndDisablePhysicsCoroutine());
     }
 
     private IEnumerator enableAndDisablePhysicsCoroutine()
@@ -795,7 +794,7 @@ public class PlayingField : MonoBehaviour {
         // The text is placed 2 units in front of the head and turned 180 degrees to face the
         // player.
         looseObject.transform.position = player.getHeadTransform().position + player.getHeadTransform().rotation * Vector3.forward * 2;
-        looseObject.transform.rotation = player.getHeadTransform().rotation * Quaternion.Euler(0, 180, 0); ;
+        looseObject.transform.rotation = player.getHeadTransform().rotation * Quaternion.Euler(0, 180, 0);
         looseObject.SetActive(true);
         looseObject.GetComponents<AudioSource>()[0].Play();
     }

@@ -80,8 +80,7 @@ public class Stick : PhysicsObject {
 
     public void layAt(Vector3 position, Quaternion rotation)
     {
-        Vector3 newPostion = position;
-        setPosition(newPostion);
+        setPosition(position);
         setRotation(rotation);
         resetVelocity();
         storeLayPositionAndRotation();
