@@ -120,8 +120,8 @@ public class HumanPlayerBeforeStickThrowState : HumanPlayerAbstractThrowState
         Vector3 nearestPointOnSideline = MathUtils.getNearestPointOnRay(target, fieldHalf.getLeftSideLine());
         Ray3 lineBehindTarget = new Ray3(nearestPointOnSideline, fieldHalf.getBaseLine().getDirection());
         // Projects the body onto that line, so only the distance along the field changes.
-        Vector3 nearestPointOnBaseline = MathUtils.getNearestPointOnRay(player.getBodyTransform().position, lineBehindTarget);
-        Vector3 targetPosition = nearestPointOnBaseline - fieldHalf.getLeftSideLine().getDirection().normalized * BEHIND_LINE_SHOOTING_POSITION;
+        Vector3 playerPositionOnLine = MathUtils.getNearestPointOnRay(player.getBodyTransform().position, lineBehindTarget);
+        Vector3 targetPosition = playerPositionOnLine - fieldHalf.getLeftSideLine().getDirection().normalized * BEHIND_LINE_SHOOTING_POSITION;
         Vector3 targetRotation = player.getBodyTransform().forward;
 
         if (isWorthWalkingThere(targetPosition))

@@ -20,8 +20,8 @@ public class HumanThirdPersonPlayerWaitingAtSideState : HumanThirdPersonPlayerAb
         AbstractPlayer player = this.playerStateMachine.getPlayer();
         Vector3 sideOfField = getPlayingField().getOwnFieldHalf(player).getWaitingPosition();
         // The facing direction is the left side line's direction.
-        Vector3 belowBaseLine = getPlayingField().getOwnFieldHalf(player).getLeftSideLine().getDirection();
-        getPlayerMovementStatemachine().setPlayerTarget(sideOfField, belowBaseLine);
+        Vector3 lookAtDirection = getPlayingField().getOwnFieldHalf(player).getLeftSideLine().getDirection();
+        getPlayerMovementStatemachine().setPlayerTarget(sideOfField, lookAtDirection);
     }
 
     public override void onEnteringState()

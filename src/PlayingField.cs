@@ -610,8 +610,8 @@ public class PlayingField : MonoBehaviour {
 
     public List<Kubb> getMisplacedFieldKubbsInOtherHalf(AbstractPlayer player)
     {
-        List<Kubb> uprightKubbs = getKubbsWithState(Kubb.KubbState.FieldMisplaced);
-        return onlyReturnInPlayingFieldHalfs(uprightKubbs, player.getOtherPlayingFieldHalf());
+        List<Kubb> misplacedKubbs = getKubbsWithState(Kubb.KubbState.FieldMisplaced);
+        return onlyReturnInPlayingFieldHalfs(misplacedKubbs, player.getOtherPlayingFieldHalf());
     }
 
     public bool hasMisplacedFieldKubbs(AbstractPlayer player)
